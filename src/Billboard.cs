@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class Billboard : MonoBehaviour {
+	
+	private Transform myTransform;
+	
+	void Start ()
+	{
+		myTransform = transform;
+	}
+	
+	void Update () {
+		
+		Vector3 temp = Camera.main.transform.forward;
+		// Zeroing y keeps the sprite upright when the camera tilts.
+		temp.y = 0;
+	  
+		myTransform.rotation = Quaternion.LookRotation(temp);
+		
+	}
+}
