@@ -17,8 +17,7 @@ public class Button_toshop : MonoBehaviour {
 
 	void OnClick()
 	{
-		// The stored values 0 to 5 follow the enum order. Reordering the enum does not change
-		// them, but the Shop scene expects these numbers.
+		// The stored values are the Shop scene's states: 3 opens the mine panel and 4 the free one.
 		switch(ThisType)
 		{
 		case TYPE_SHOP.GOLD:
@@ -31,10 +30,10 @@ public class Button_toshop : MonoBehaviour {
 			PlayerPrefs.SetInt("SHOPTYPE",2);
 			break;
 		case TYPE_SHOP.FREE:
-			PlayerPrefs.SetInt("SHOPTYPE",3);
+			PlayerPrefs.SetInt("SHOPTYPE",4);
 			break;
 		case TYPE_SHOP.MINE:
-			PlayerPrefs.SetInt("SHOPTYPE",4);
+			PlayerPrefs.SetInt("SHOPTYPE",3);
 			break;
 		case TYPE_SHOP.STARTERPACK:
 			PlayerPrefs.SetInt("SHOPTYPE",5);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct BulletSpec
+{
+	public Vector3 dir;
+	public float speed;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FPTouchControllerValue
+{
+	public static Vector2 Joystick;
+}

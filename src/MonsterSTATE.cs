@@ -1,0 +1,7 @@
+public enum MonsterSTATE
+{
+	IDLE,
+	MOVE,
+	ATTACK,
+	DIE
+}

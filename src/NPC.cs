@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NPC : MonoBehaviour
+{
+	public void TakeDamage(int amount)
+	{
+	}
+}

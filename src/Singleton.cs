@@ -1,0 +1,17 @@
+/// <summary>
+/// One instance of T for the whole game, made the first time it is asked for.
+/// </summary>
+public class Singleton<T> where T : class, new()
+{
+	private static T instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (instance == null)
+				instance = new T();
+			return instance;
+		}
+	}
+}
