@@ -8,6 +8,7 @@ public class shop_script : MonoBehaviour {
     public GameObject UI_GEMUP;
     public GameObject UI_GOLDUP;
     public GameObject GoldUIForm;
+    System.Action<string> purchased;
 
     void Start()
     {
@@ -18,6 +19,12 @@ public class shop_script : MonoBehaviour {
         string[] skus = { "com.evmetia.pixelfps.100gem", "com.evmetia.pixelfps.500gem", "com.evmetia.pixelfps.1000gem"
                          , "com.evmetia.pixelfps.5000gem", "com.evmetia.pixelfps.starterpack" , "com.evmetia.pixelfps.minigun"};
         Prime31.GoogleIAB.queryInventory(skus);
+        Prime31.GoogleIAB.purchaseSucceeded += purchased = sku => BuySuccess(System.Array.IndexOf(skus, sku));
+    }
+
+    void OnDestroy()
+    {
+        Prime31.GoogleIAB.purchaseSucceeded -= purchased;
     }
 
     void purchase_inapp(int i)
