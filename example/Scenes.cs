@@ -15,6 +15,7 @@ public static partial class Scenes
 		Add("Mine", Mine);
 		Add("Mapselect", Mapselect);
 		Add("Loading_tomapselect", Loading);
+		Add("Game", Game);
 	}
 
 	static void Add(string name, Action build)

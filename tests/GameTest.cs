@@ -37,7 +37,7 @@ public abstract class GameTest
 	protected void Play(params string[] commands)
 	{
 		foreach (string command in commands) player.Run(command);
-		Assert.Empty(EngineHost.Errors);
+		Assert.True(EngineHost.Errors.Count == 0, string.Join("\n", EngineHost.Errors));
 	}
 
 	protected static string Text(string name) { return EngineHost.FindAny(name).GetComponent<UILabel>().text; }

@@ -1,8 +1,10 @@
 // Stand-in for Unity's built-in components and assets the game uses: renderers, audio, animation, lights,
 // particles, cameras, colliders, rigidbodies, the character controller, the navigation agent, the physics
-// queries, textures and fonts. Nothing is drawn or played: each keeps the state the game reads back.
+// queries and the physics step (bodies falling and stopping against solid boxes, agents walking, trigger and
+// collision messages), textures and fonts. Nothing is drawn or played: each keeps the state the game reads back.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -169,43 +171,104 @@ namespace UnityEngine
 
 	public enum ForceMode { Force, Impulse }
 
+	/// <summary>Moved by Physics.Step each frame unless kinematic or asleep.</summary>
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
+		Vector3 v;
+		internal bool asleep;
+		/// <summary>Setting it wakes the body, as in Unity.</summary>
+		public Vector3 velocity { get { return v; } set { v = value; asleep = false; } }
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float mass = 1f;
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Time.FrameLength; }
-		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
+		/// <summary>Unity's default ForceMode.Force: the force acts for one physics step of Unity's default fixed
+		/// timestep, 0.02 s (a force of 600 on a mass of 1 gives 12 units a second).</summary>
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Physics.FixedStep; }
+		/// <summary>As Unity: a force away from the point, falling off linearly to nothing at the radius (none
+		/// beyond it; full at any distance for a radius of 0); for its direction only, the point is taken
+		/// upwardsModifier lower, which lifts the body.</summary>
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
 		{
-			if (isKinematic) return;
-			Vector3 d = transform.position - position;
-			float falloff = 1f - Mathf.Clamp01(d.magnitude / radius);
-			Vector3 dir = (d.normalized + Vector3.up * (upwardsModifier > 0 ? 1f : 0f)).normalized;
-			AddForce(dir * force * falloff);
+			float distance = Vector3.Distance(transform.position, explosionPosition);
+			if (explosionRadius > 0f && distance > explosionRadius) return;
+			float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
+			Vector3 direction = (transform.position - (explosionPosition - Vector3.up * upwardsModifier)).normalized;
+			AddForce(direction * (explosionForce * falloff));
 		}
-		public void Sleep() { velocity = Vector3.zero; }
+		/// <summary>Stops the body where it is until a force or a velocity wakes it.</summary>
+		public void Sleep() { v = Vector3.zero; asleep = true; }
 	}
 
+	/// <summary>A box of radius and height that Move carries across the solid colliders, plainly.</summary>
 	public class CharacterController : Collider
 	{
 		public float radius = 0.5f;
 		public float height = 2f;
-		public bool isGrounded { get; internal set; }
-		public Vector3 velocity { get; internal set; }
+		/// <summary>Whether the last Move ended standing on a solid collider.</summary>
+		public bool isGrounded { get; private set; }
+		/// <summary>The motion the last Move did, per second.</summary>
+		public Vector3 velocity { get; private set; }
 		protected override Vector3 LocalSize { get { return new Vector3(radius * 2f, height, radius * 2f); } }
-		public void Move(Vector3 motion) { transform.position += motion; velocity = motion / Time.FrameLength; }
+
+		/// <summary>Moves along x and along z unless that walks into a solid collider (that axis is then
+		/// dropped), then along y: going down (or not at all) it comes to rest on the top of a solid collider
+		/// beneath it, which grounds it; going up it stops under one above. Its own hierarchy and triggers are
+		/// passed through.</summary>
+		public void Move(Vector3 motion)
+		{
+			Vector3 start = transform.position;
+			List<Bounds> solids = new List<Bounds>();
+			foreach (Collider c in Physics.Colliders())
+				if (!c.isTrigger && !Physics.SameHierarchy(c, this)) solids.Add(c.bounds);
+			for (int axis = 0; axis < 3; axis += 2)
+				if (Physics.At(motion, axis) != 0f && !Physics.WalksInto(bounds, Physics.Along(axis, Physics.At(motion, axis)), solids))
+					transform.position += Physics.Along(axis, Physics.At(motion, axis));
+			Bounds b = bounds;
+			float dy = motion.y;
+			bool grounded = false;
+			foreach (Bounds s in solids)
+			{
+				if (!Physics.Overlap(b, s, 0) || !Physics.Overlap(b, s, 2)) continue;
+				if (motion.y <= 0f && s.max.y <= b.center.y && s.max.y >= b.min.y + motion.y - Physics.Skin)
+				{
+					if (!grounded || s.max.y - b.min.y > dy) dy = s.max.y - b.min.y;
+					grounded = true;
+				}
+				else if (motion.y > 0f && s.min.y >= b.center.y && s.min.y < b.max.y + dy)
+					dy = Math.Max(0f, s.min.y - b.max.y);
+			}
+			transform.position += new Vector3(0f, dy, 0f);
+			isGrounded = grounded;
+			velocity = Time.deltaTime > 0f ? (transform.position - start) / Time.deltaTime : Vector3.zero;
+		}
 	}
 
+	/// <summary>Walks straight to its destination on the ground plane, moved by Physics.Step each frame.</summary>
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
 		public float stoppingDistance;
-		public Vector3 destination;
-		internal bool stopped = true;
-		public bool SetDestination(Vector3 target) { destination = target; stopped = false; return true; }
+		Vector3 target;
+		bool hasDestination, stopped;
+		public Vector3 destination { get { return target; } set { SetDestination(value); } }
+		/// <summary>Sets where to walk and walks again if stopped.</summary>
+		public bool SetDestination(Vector3 target) { this.target = target; hasDestination = true; stopped = false; return true; }
 		public void Stop(bool stopUpdates) { stopped = true; }
 		public void Resume() { stopped = false; }
+
+		/// <summary>Walks speed units a second in x and z (y kept), facing the way it walks, until within
+		/// stoppingDistance of the destination.</summary>
+		internal void Walk(float deltaTime)
+		{
+			if (!enabled || stopped || !hasDestination) return;
+			Vector3 p = transform.position;
+			Vector3 way = new Vector3(target.x - p.x, 0f, target.z - p.z);
+			float distance = way.magnitude;
+			if (distance <= stoppingDistance || distance < 1e-4f) return;
+			way = way / distance;
+			transform.position = p + way * Math.Min(speed * deltaTime, distance - stoppingDistance);
+			transform.rotation = Quaternion.LookRotation(way);
+		}
 	}
 
 	public static class Physics
@@ -221,7 +284,8 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity); }
-		/// <summary>The nearest collider the ray enters within maxDistance; colliders it starts inside are passed over.</summary>
+		/// <summary>The nearest collider the ray enters within maxDistance; colliders it starts inside, and those on the
+		/// Ignore Raycast layer, are passed over, as Unity's default raycast layers do.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
 			hit = new RaycastHit();
@@ -230,7 +294,7 @@ namespace UnityEngine
 			foreach (Collider c in Colliders())
 			{
 				Bounds b = c.bounds;
-				if (b.Contains(origin)) continue;
+				if (b.Contains(origin) || c.gameObject.layer == 2) continue;
 				float t; Vector3 normal;
 				if (Enter(b, origin, direction, out t, out normal) && t <= best)
 				{
@@ -273,6 +337,152 @@ namespace UnityEngine
 			foreach (Collider c in Colliders())
 				if (Vector3.Distance(c.ClosestPointOnBounds(position), position) <= radius) found.Add(c);
 			return found.ToArray();
+		}
+
+		// ---- the physics step: once a frame, after Start and before Update ----
+
+		static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		/// <summary>Unity's default fixed timestep, over which AddForce acts.</summary>
+		internal const float FixedStep = 0.02f;
+		/// <summary>Unity's default contact offset: boxes this close touch; a box may lie this deep in a solid one.</summary>
+		internal const float Skin = 0.01f;
+		/// <summary>The pairs of colliders touching at the last step, and whether each is a trigger pair.</summary>
+		static HashSet<(Collider, Collider, bool)> touching = new HashSet<(Collider, Collider, bool)>();
+
+		/// <summary>Walks the agents, moves the bodies and sends OnTriggerEnter and OnCollisionEnter to the
+		/// pairs that meet. With time stopped (timeScale 0) nothing moves and nothing meets.</summary>
+		internal static void Step()
+		{
+			float dt = Time.deltaTime;
+			if (dt <= 0f) return;
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go.activeInHierarchy && go.InScene)
+					foreach (NavMeshAgent agent in go.components.OfType<NavMeshAgent>().ToArray()) agent.Walk(dt);
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go.activeInHierarchy && go.InScene)
+					foreach (Rigidbody body in go.components.OfType<Rigidbody>().ToArray())
+						if (!body.destroyed && !body.isKinematic && !body.asleep) Fly(body, dt);
+			Meet();
+		}
+
+		internal static bool SameHierarchy(Collider a, Collider b) { return a.transform.root == b.transform.root; }
+		internal static float At(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
+		internal static Vector3 Along(int axis, float f) { return new Vector3(axis == 0 ? f : 0f, axis == 1 ? f : 0f, axis == 2 ? f : 0f); }
+		/// <summary>How far the boxes overlap along that axis (below 0: the gap between them).</summary>
+		static float Depth(Bounds a, Bounds b, int axis) { return Math.Min(At(a.max, axis), At(b.max, axis)) - Math.Max(At(a.min, axis), At(b.min, axis)); }
+		/// <summary>Whether the boxes overlap by more than the skin along that axis.</summary>
+		internal static bool Overlap(Bounds a, Bounds b, int axis) { return Depth(a, b, axis) > Skin; }
+		static bool Deep(Bounds a, Bounds b) { return Overlap(a, b, 0) && Overlap(a, b, 1) && Overlap(a, b, 2); }
+		static Bounds Grown(Bounds b, float by) { return new Bounds(b.center, b.size + Vector3.one * (2f * by)); }
+
+		/// <summary>Whether box b moved by step (one axis) goes deep into a solid box it was not already deep in.</summary>
+		internal static bool WalksInto(Bounds b, Vector3 step, List<Bounds> solids)
+		{
+			Vector3 reach = new Vector3(Math.Abs(step.x), Math.Abs(step.y), Math.Abs(step.z));
+			Bounds swept = new Bounds(b.center + step * 0.5f, b.size + reach);
+			foreach (Bounds s in solids)
+				if (!Deep(b, s) && Deep(swept, s)) return true;
+			return false;
+		}
+
+		/// <summary>Falls with gravity and moves by its velocity; on meeting a solid collider outside its own
+		/// hierarchy it stops against it (velocity zero). Solids it starts deep in are passed through.</summary>
+		static void Fly(Rigidbody body, float dt)
+		{
+			if (body.useGravity) body.velocity += gravity * dt;
+			Vector3 d = body.velocity * dt;
+			List<Collider> all = Colliders().ToList();
+			float first = float.PositiveInfinity;
+			int axis = 0;
+			Collider mover = null;
+			Bounds against = new Bounds();
+			foreach (Collider c in all)
+			{
+				if (c.isTrigger || c.attachedRigidbody != body) continue;
+				Bounds a = c.bounds;
+				foreach (Collider o in all)
+				{
+					float t; int k;
+					if (o.isTrigger || SameHierarchy(c, o) || !Sweep(a, d, o.bounds, out t, out k) || t >= first) continue;
+					first = t; axis = k; mover = c; against = o.bounds;
+				}
+			}
+			if (mover == null) { body.transform.position += d; return; }
+			body.transform.position += d * first;
+			Bounds m = mover.bounds;
+			float gap = At(d, axis) > 0f ? At(against.min, axis) - At(m.max, axis) : At(against.max, axis) - At(m.min, axis);
+			body.transform.position += Along(axis, gap);
+			body.velocity = Vector3.zero;
+		}
+
+		/// <summary>The fraction t (0 to 1) of d that box a moves before it runs into box o, and the axis it meets
+		/// on. Touching o (within the skin) and moving into it is a hit at 0; already deep in o is no hit.</summary>
+		static bool Sweep(Bounds a, Vector3 d, Bounds o, out float t, out int axis)
+		{
+			t = 0f; axis = 0;
+			if (Deep(a, o)) return false;
+			float least = float.PositiveInfinity;
+			bool inContact = true;
+			for (int i = 0; i < 3; i++)
+			{
+				float depth = Depth(a, o, i);
+				if (depth < 0f) inContact = false;
+				if (depth < least) { least = depth; axis = i; }
+			}
+			if (inContact) return At(d, axis) * (At(a.center, axis) - At(o.center, axis)) < 0f;
+			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				float di = At(d, i);
+				if (di == 0f)
+				{
+					if (Depth(a, o, i) <= 0f) return false;
+					continue;
+				}
+				float t0 = (At(o.min, i) - At(a.max, i)) / di, t1 = (At(o.max, i) - At(a.min, i)) / di;
+				if (t0 > t1) { float s = t0; t0 = t1; t1 = s; }
+				if (t0 > enter) { enter = t0; axis = i; }
+				exit = Math.Min(exit, t1);
+			}
+			t = enter;
+			return enter < exit && enter >= 0f && enter <= 1f;
+		}
+
+		/// <summary>Finds the pairs of colliders (of different hierarchies) touching now: a trigger pair when either
+		/// is a trigger and their boxes overlap; a collision pair when both are solid, either belongs to a
+		/// non-kinematic rigidbody, and they are within the skin. A pair not touching at the last step has met:
+		/// both sides get OnTriggerEnter(the other collider) or OnCollisionEnter(a Collision with the other).</summary>
+		static void Meet()
+		{
+			List<Collider> all = Colliders().ToList();
+			Bounds[] box = all.Select(c => c.bounds).ToArray();
+			bool[] dynamic = all.Select(c => { Rigidbody r = c.attachedRigidbody; return r != null && !r.isKinematic; }).ToArray();
+			HashSet<(Collider, Collider, bool)> now = new HashSet<(Collider, Collider, bool)>();
+			List<(Collider, Collider, bool)> met = new List<(Collider, Collider, bool)>();
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++)
+				{
+					Collider a = all[i], b = all[j];
+					bool trigger = a.isTrigger || b.isTrigger;
+					if (SameHierarchy(a, b) || !trigger && !dynamic[i] && !dynamic[j]) continue;
+					if (!Grown(box[i], trigger ? 0f : Skin).Intersects(box[j])) continue;
+					now.Add((a, b, trigger));
+					if (!touching.Contains((a, b, trigger)) && !touching.Contains((b, a, trigger))) met.Add((a, b, trigger));
+				}
+			touching = now;
+			foreach ((Collider a, Collider b, bool trigger) in met)
+			{
+				if (trigger) { Tell(a, "OnTriggerEnter", b); Tell(b, "OnTriggerEnter", a); }
+				else { Tell(a, "OnCollisionEnter", new Collision { collider = b }); Tell(b, "OnCollisionEnter", new Collision { collider = a }); }
+			}
+		}
+
+		/// <summary>Sends the message to the collider's object and to its rigidbody's object when that is a parent.</summary>
+		static void Tell(Collider c, string message, object arg)
+		{
+			c.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+			Rigidbody body = c.attachedRigidbody;
+			if (body && body.gameObject != c.gameObject) body.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity player's runtime: the frame loop (Start, Update, coroutines, invokes, LateUpdate,
-// OnGUI, end of frame), Instantiate and Destroy, scene loading, and the static services the game calls
+// Stand-in for the Unity player's runtime: the frame loop (Start, the physics step, Update, coroutines, invokes,
+// LateUpdate, OnGUI, end of frame), Instantiate and Destroy, scene loading, and the static services the game calls
 // (Time, Application, Input, GUI, Screen, Resources, Debug, SystemInfo, LayerMask).
 // EngineHost is the host's part and not Unity's: the scene table, the Resources registry and frame stepping.
 using System;
@@ -21,7 +21,6 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-		internal static event Action physicsStep;
 
 		internal class Invocation { internal MonoBehaviour owner; internal string method; internal float at, repeat; }
 
@@ -123,7 +122,7 @@ namespace UnityEngine
 			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Live())
 				if (!b.started) { b.started = true; Message(b, "Start"); }
-			if (physicsStep != null) physicsStep();
+			Physics.Step();
 			foreach (MonoBehaviour b in Live()) if (b.started) Message(b, "Update");
 			RunInvokes();
 			RunCoroutines(false);

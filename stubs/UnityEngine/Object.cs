@@ -165,6 +165,16 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
+		/// <summary>The first T on this object or the nearest parent that has one.</summary>
+		public T GetComponentInParent<T>() where T : class
+		{
+			for (Transform t = transform; t != null; t = t.parent)
+			{
+				T found = t.gameObject.GetComponent<T>();
+				if (found != null) return found;
+			}
+			return null;
+		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
