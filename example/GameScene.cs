@@ -7,7 +7,8 @@ public static partial class Scenes
 {
 	static readonly Vector3 SpawnPoint = new Vector3(0f, 5f, 30f);
 
-	static void Game()
+	/// <summary>The ground, the weapon table and GameManager with its HUD: what a stage and the tutorial share.</summary>
+	static GameManager Manager()
 	{
 		GameObject ground = Build.Obj("Ground", new Vector3(0f, -0.5f, 0f));
 		ground.tag = "Scene";
@@ -21,10 +22,9 @@ public static partial class Scenes
 		GameManager manager = gm.AddComponent<GameManager>();
 		manager.missionMgr = missions;
 		manager.grenadeTime = 2f;
-		manager.kill20Zombies = Build.Obj("Kill20Zombies", gm, false);
-		manager.kill20Zombies.AddComponent<TweenAlpha>();
-		manager.killBoss = Build.Obj("KillBoss", gm, false);
-		manager.killBoss.AddComponent<TweenAlpha>();
+		manager.kill20Zombies = Fading("Kill20Zombies", gm, "FinishiKillLabel", false);
+		manager.killBoss = Fading("KillBoss", gm, "FinishiBossKillLabel", false);
+		manager.missionPopUp = Fading("MissionPopUp", gm, "FinishPopUp", true);
 		manager.bossAlertLabel = Build.Obj("BossAlert", gm, false);
 		manager.resultPanel = Build.Make<UIPanel>("ResultPanel", gm);
 		manager.resultPanel.gameObject.SetActive(false);
@@ -37,16 +37,27 @@ public static partial class Scenes
 		ad.AD_ID = "unity-ads-game";
 		ad.mgr = manager;
 		manager.UNITYAD = ad;
+		return manager;
+	}
 
-		FPTouchControllerNGUI touch = Build.Make<FPTouchControllerNGUI>("TouchControl");
-		Player(manager);
+	static void Game()
+	{
+		GameManager manager = Manager();
+		Build.Make<FPTouchControllerNGUI>("TouchControl");
+		Player(manager, "Player");
 
 		MonsterSpawner spawner = Build.Make<MonsterSpawner>("MonsterSpawner");
 		spawner.transform.position = SpawnPoint;
 		BossSpawner bosses = Build.Make<BossSpawner>("BossSpawner");
 		spawner.bossS = bosses;
-		bosses.spawnPositions = new[] { Build.Obj("BossPosition0", SpawnPoint, bosses.gameObject).transform, Build.Obj("BossPosition1", SpawnPoint, bosses.gameObject).transform };
+		// Bosses come from behind the monsters' spawn point, so none lands on a monster standing there.
+		Vector3 bossPoint = SpawnPoint + new Vector3(0f, 0f, 5f);
+		bosses.spawnPositions = new[] { Build.Obj("BossPosition0", bossPoint, bosses.gameObject).transform, Build.Obj("BossPosition1", bossPoint, bosses.gameObject).transform };
 		Build.Obj("RangerPosition", new Vector3(0f, 0f, 20f));
+
+		GameObject radar = Build.Obj("RadarCamera", new Vector3(0f, 40f, 0f));
+		radar.AddComponent<Camera>();
+		radar.AddComponent<RadarCamera>().target = GameObject.Find("Player").transform;
 
 		DropBlockInfo[] drops = Drops();
 		for (int i = 0; i < 12; i++)
@@ -54,6 +65,12 @@ public static partial class Scenes
 			bool ranged = i % 3 == 2;
 			spawner.monsterList.Add(Monster("Zombie" + i, ranged ? MonsterTYPE.RANGE : MonsterTYPE.NONE, 100 + 20 * i, 10 + i, 10 + 2 * i, 3.5f, 1f, drops));
 		}
+		// A second, slow spawner of the first monster, beside the stage's own.
+		MonsterManager extra = Build.Make<MonsterManager>("MonsterManager");
+		extra.monster = spawner.monsterList[0];
+		extra.spawnPoints = new[] { Build.Obj("ManagerSpawnPoint", new Vector3(5f, 0f, 30f), extra.gameObject).transform };
+		extra.spawnTime = 20f;
+		extra.playerHealth = 100;
 		bosses.boss1 = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 			bosses.boss1[i] = Monster("Boss" + i, i == 1 ? MonsterTYPE.BOSS_RANGE : MonsterTYPE.BOSS, 500 + 300 * i, 20, 300, 3f, 2f, new[] { drops[1], drops[2], drops[3] });
@@ -66,6 +83,18 @@ public static partial class Scenes
 		zombieBullet.AddComponent<MonsterBullet>();
 		EngineHost.AddResource("Prefabs/Monster/Object/ZombieBullet", zombieBullet);
 		EngineHost.AddResource("Prefabs/FX/HeadShot", Build.Prefab("HeadShot"));
+		if (PlayerPrefs.GetInt("S_STAGE") == 6)
+			Defence(bosses);
+	}
+
+	/// <summary>A label that fades out, then calls the GameManager's handler for its end.</summary>
+	static GameObject Fading(string name, GameObject manager, string whenFinished, bool active)
+	{
+		GameObject label = Build.Obj(name, manager, active);
+		TweenAlpha tween = label.AddComponent<TweenAlpha>();
+		tween.eventReceiver = manager;
+		tween.callWhenFinished = whenFinished;
+		return label;
 	}
 
 	/// <summary>The kill target and reward of each stage at easy, normal and hard.</summary>
@@ -82,9 +111,10 @@ public static partial class Scenes
 		return stages;
 	}
 
-	static void Player(GameManager manager)
+	/// <summary>The player's rig, named Player in a stage and TutorialPlayer in the tutorial.</summary>
+	static void Player(GameManager manager, string name)
 	{
-		GameObject player = Build.Obj("Player");
+		GameObject player = Build.Obj(name);
 		player.tag = "Player";
 		CharacterController controller = player.AddComponent<CharacterController>();
 		controller.center = new Vector3(0f, 1.3f, 0f);
@@ -207,6 +237,7 @@ public static partial class Scenes
 		box.isTrigger = true;
 		box.size = new Vector3(0.5f, 0.5f, 0.5f);
 		item.AddComponent<Item>();
+		item.AddComponent<Billboard>();
 		return item;
 	}
 
@@ -231,7 +262,9 @@ public static partial class Scenes
 		Build.Obj("Model", root).AddComponent<Animator>();
 		Part(root, "Body", "Enemy", new Vector3(0f, 0.9f * scale, 0f), new Vector3(scale, 1.8f * scale, scale));
 		Part(root, "Head", "EnemyHead", new Vector3(0f, 2.1f * scale, 0f), new Vector3(0.6f, 0.6f, 0.6f) * scale);
-		GameObject healthBG = Build.Obj("HealthBG", Build.Obj("EnemyCanvas", root));
+		GameObject canvas = Build.Obj("EnemyCanvas", new Vector3(0f, 2.6f * scale, 0f), root);
+		canvas.AddComponent<CameraFacingBillboard>();
+		GameObject healthBG = Build.Obj("HealthBG", canvas);
 		healthBG.AddComponent<UnityEngine.UI.Image>();
 		Build.Obj("Health", healthBG).AddComponent<UnityEngine.UI.Image>();
 		monster.rayPosition = Build.Obj("RayPosition", new Vector3(0f, 2.3f, 0.5f + 0.3f * scale), root);

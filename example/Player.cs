@@ -32,20 +32,20 @@ public class Player
 			{
 			case "send":
 				GameObject target = Active(words[1]);
-				if (target) { target.SendMessage(words[2].Split(' ')[0], Argument(words[2]), SendMessageOptions.RequireReceiver); Frame(); }
+				if (target) Frame(() => target.SendMessage(words[2].Split(' ')[0], Argument(words[2]), SendMessageOptions.RequireReceiver));
 				break;
 			case "slide":
 				GameObject slider = Active(words[1]);
 				if (slider && slider.GetComponent<UISlider>() == null) output.WriteLine("error: " + words[1] + " has no slider");
-				else if (slider) { slider.GetComponent<UISlider>().value = float.Parse(words[2], CultureInfo.InvariantCulture); Frame(); }
+				else if (slider) { float value = float.Parse(words[2], CultureInfo.InvariantCulture); Frame(() => slider.GetComponent<UISlider>().value = value); }
 				break;
 			case "key":
 				EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
-				Frame();
+				Frame(null);
 				break;
 			case "gui":
 				EngineHost.PressButton(rest);
-				Frame();
+				Frame(null);
 				break;
 			case "wait":
 				EngineHost.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
@@ -67,10 +67,11 @@ public class Player
 		}
 	}
 
-	/// <summary>The frame the input lands in; when it loads a scene, that scene's first frame too, as the player then sees it.</summary>
-	static void Frame()
+	/// <summary>The frame the input lands in, handled after the scripts' Update as NGUI's camera does; when it loads a
+	/// scene, that scene's first frame too, as the player then sees it.</summary>
+	static void Frame(Action input)
 	{
-		EngineHost.Step();
+		EngineHost.Step(input);
 		if (Time.timeSinceLevelLoad == 0f) EngineHost.Step();
 	}
 

@@ -16,6 +16,7 @@ public static partial class Scenes
 		Add("Mapselect", Mapselect);
 		Add("Loading_tomapselect", Loading);
 		Add("Game", Game);
+		Add("Tutorial", Tutorial);
 	}
 
 	static void Add(string name, Action build)

@@ -17,13 +17,14 @@ public class BeaconManager : MonoBehaviour {
 	public void TakeDamage(int amount){
 		beaconHealth -= amount;
 		beaconHealthLabel.text = beaconHealth.ToString ();
-		// The label still updates below zero. The game-over flag stops a second game over.
+		// The label still updates below zero. The beacon falls once, and not once the game is over.
 		if(beaconHealth <= 0 && !isDestroyed && GameManager.Instance.gameOverFlag == false){	
 			StartCoroutine(Destroyed());
 		}
 	}
 	
 	IEnumerator Destroyed(){
+		isDestroyed = true;
 		GameManager.Instance.state = GAME_STATE.OVER;
 		boomEffect.SetActive(true);
 		GameManager.Instance.showGameOverMessage();

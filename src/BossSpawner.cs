@@ -64,7 +64,7 @@ public class BossSpawner : MonoBehaviour {
 				default : break;
 				}
 
-				// Only one defence-mode boss spawns for the life of this spawner.
+				// One boss for each 20th spawn: the next monster spawn re-arms the check.
 				check = true;
 				
 			}

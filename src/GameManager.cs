@@ -347,19 +347,19 @@ public class GameManager : MonoBehaviour
 					stageReward = 5000;
 					timeLeft = 480.0f;
 					switch(PlayerPrefs.GetInt("Language")){
-					case 1:
+					case 0:
 						missionLabel.text = "Protect Beacon during 8 minutes And Survive!";
 						break;
-					case 2:
+					case 1:
 						missionLabel.text = "정화기를 8분동안 보호하고 살아남으시오!";
 						break;
-					case 3:
+					case 2:
 						missionLabel.text = "8分の間、浄化器を守って生き残ろう!";
 						break;
-					case 4:
+					case 3:
 						missionLabel.text = "防守净化器8分钟, 要生存到最后时刻!";
 						break;
-					case 5:
+					case 4:
 						missionLabel.text = "ปกป้อง Beacon ในช่วง 8 นาทีและ อยู่รอด!";
 						break;
 					}
@@ -824,8 +824,6 @@ public class GameManager : MonoBehaviour
 		}
 		
 		Singleton<DataManagers>.Instance.SaveData();
-		UpdateResultLabel();
-		showMissionClearMessage();
 	}
 	
 	
@@ -1275,12 +1273,15 @@ public class GameManager : MonoBehaviour
 			}
 			
 			//saveData
+			playTime = (long)Time.timeSinceLevelLoad;
 			Singleton<DataManagers>.Instance.gameData.USER_KILLEDMONSTER += killCount;
 			Singleton<DataManagers>.Instance.gameData.USER_PLAYTIME += (int)playTime;
 			Singleton<DataManagers>.Instance.gameData.GOLD += goldCount;
 			Singleton<DataManagers>.Instance.SaveData();
 		}
 		
+		// Quitting from the pause panel leaves time stopped; the next stage must not start frozen.
+		Time.timeScale = 1.0f;
 		Application.LoadLevel("Loading_tomapselect");
 	}
 
@@ -1299,6 +1300,7 @@ public class GameManager : MonoBehaviour
 		}
 		Singleton<DataManagers>.Instance.SaveData();
 		
+		Time.timeScale = 1.0f;
 		Application.LoadLevel("Loading_tomapselect");
 	}
 	

@@ -72,7 +72,8 @@ public class MonsterSpawner : MonoBehaviour
 		}
 
 		// Defence mode has no MaxObject cap and picks from the whole list; each spawn adds to the
-		// boss counter and resets bossS.check.
+		// boss counter, drops a boss request left from the count before it and resets bossS.check,
+		// so one boss comes at each 20th spawn.
 		if(GameManager.Instance.defenceMode){
 			if(Time.time> timetemp + TimeSpawn)
 			{
@@ -83,6 +84,7 @@ public class MonsterSpawner : MonoBehaviour
 				int spawnIndex=Random.Range(0,monsterList.Count);
 				Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
 				GameManager.Instance.defenceModeBossCount++;
+				GameManager.Instance.defenceModeBossOn = false;
 				bossS.check = false;
 			}
 		}

@@ -42,10 +42,31 @@ public class UIPanel : MonoBehaviour
 {
 }
 
-/// <summary>Fades nothing: the scripts only restart it and switch it on.</summary>
+/// <summary>
+/// Fades nothing, but takes its duration: once it has run that long it sends callWhenFinished to
+/// eventReceiver, as NGUI calls what a tween's end is wired to. ResetToBeginning starts it again.
+/// </summary>
 public class TweenAlpha : MonoBehaviour
 {
+	public float duration = 1f;
+	public GameObject eventReceiver;
+	public string callWhenFinished;
+	float elapsed;
+	bool finished;
+
+	void Update()
+	{
+		if (finished) return;
+		elapsed += Time.deltaTime;
+		if (elapsed < duration) return;
+		finished = true;
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			eventReceiver.SendMessage(callWhenFinished, SendMessageOptions.DontRequireReceiver);
+	}
+
 	public void ResetToBeginning()
 	{
+		elapsed = 0f;
+		finished = false;
 	}
 }

@@ -9,7 +9,7 @@ namespace UnityEngine.Advertisements
 	}
 
 	/// <summary>
-	/// Ready once initialized. A shown video ends as Finished, unless a test set resultForTest.
+	/// Ready once initialized. A shown video ends in the next frame, as Finished unless a test set resultForTest.
 	/// </summary>
 	public static class Advertisement
 	{
@@ -31,10 +31,23 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string zoneId, ShowOptions options)
 		{
-			ShowResult result = resultForTest ?? ShowResult.Finished;
-			System.Console.WriteLine("[UnityAds] video shown: " + result);
-			if (options != null && options.resultCallback != null)
-				options.resultCallback(result);
+			System.Console.WriteLine("[UnityAds] video shown");
+			new GameObject("UnityAdsVideo").AddComponent<Video>().options = options;
+		}
+
+		/// <summary>The video playing: its result reaches the callback after the frame it was shown in.</summary>
+		class Video : MonoBehaviour
+		{
+			internal ShowOptions options;
+
+			void Update()
+			{
+				ShowResult result = resultForTest ?? ShowResult.Finished;
+				System.Console.WriteLine("[UnityAds] video ended: " + result);
+				Destroy(gameObject);
+				if (options != null && options.resultCallback != null)
+					options.resultCallback(result);
+			}
 		}
 	}
 }

@@ -163,7 +163,7 @@ public class MenuTests : GameTest
 		Assert.Equal("Downtown", Text("Label_Stage"));
 		Assert.True(Active("StageLock3") && !Active("StageLock2") && Active("ClearEasy2"));
 
-		Play("send Mapselect SelectMap 2", "send Mapselect SetDifficulty 1", "wait 2", "send FreeGoldAD ViewViedeo", "send DoubleGoldAD ViewViedeo");
+		Play("send Mapselect SelectMap 2", "send Mapselect SetDifficulty 1", "wait 2", "send FreeGoldAD ViewViedeo", "send DoubleGoldAD ViewViedeo", "wait 0.1");
 		Assert.Equal("Desert", Text("Label_Stage"));
 		Assert.Equal("Normal", Text("Label_Difficulty"));
 		Assert.Equal(300, Data.GOLD);

@@ -24,6 +24,7 @@ public class ServicesTests : GameTest
 	{
 		Start();
 		PixeDeadUnityAD.UnityAdManager.PlayUnityAD();
+		Play("wait 0.1");
 		Assert.Equal(200, Data.GOLD);
 
 		Play("send TapToStart OnClick", "send ToShopGold OnClick", "send Shop tofree", "gui AD", "send Offerwall GetGold 100");

@@ -3,30 +3,6 @@ using Xunit;
 
 public class StageTests : GameTest
 {
-	/// <summary>From Main through map select into the saved stage and difficulty, past the four-second intro.</summary>
-	protected void StartStage(int stage, int difficulty, params string[] commands)
-	{
-		PlayerPrefs.SetInt("Tutorial", 1);
-		PlayerPrefs.SetInt("S_STAGE", stage);
-		PlayerPrefs.SetInt("Difficulty", difficulty);
-		Data.StageClear[stage] = 1;
-		Singleton<DataManagers>.Instance.SaveData();
-		Start("send TapToStart OnClick", "send Lobby togameplay", "send Mapselect togame", "wait 4");
-		Play(commands);
-	}
-
-	protected static GameManager Manager { get { return GameManager.Instance; } }
-	protected static FPTController Fpt { get { return GameObject.Find("Player").GetComponent<FPTController>(); } }
-
-	/// <summary>A monster of the stage's list standing in front of the player, the spawner stopped.</summary>
-	protected static Monster MonsterAhead(int index, float distance)
-	{
-		MonsterSpawner spawner = GameObject.Find("MonsterSpawner").GetComponent<MonsterSpawner>();
-		spawner.gameObject.SetActive(false);
-		GameObject monster = (GameObject)Object.Instantiate(spawner.monsterList[index], new Vector3(0f, 0f, distance), Quaternion.identity);
-		return monster.GetComponent<Monster>();
-	}
-
 	[Fact]
 	public void AnEasyStageIsPlayedToTheBossAndCleared()
 	{
@@ -43,6 +19,23 @@ public class StageTests : GameTest
 		Assert.True(Active("ResultPanel"));
 		Assert.True(Manager.goldCount > 300);
 		Assert.Contains("[PlayGames] score", output.ToString());
+	}
+
+	[Theory]
+	[InlineData(0, 2)] // shotgun
+	[InlineData(0, 6)] // bazooka
+	[InlineData(0, 4)] // sniper
+	[InlineData(0, 10)] // minigun
+	[InlineData(1, 0)] // machine gun
+	[InlineData(1, 2)] // laser
+	[InlineData(2, 0)] // melee
+	public void EachWeaponKindHitsAMonsterAhead(int slot, int weapon)
+	{
+		Data.Weapon_Inven[slot] = weapon;
+		StartStage(0, 0);
+		Monster monster = MonsterAhead(11, 5f);
+		Play("send GameManager " + new[] { "FirstWeapon", "SecondWeapon", "ThirdWeapon" }[slot], "wait 1", "send Player Shoot", "wait 1");
+		Assert.True(monster.currentHealth < monster.startingHealth);
 	}
 
 	[Fact]

@@ -113,7 +113,7 @@ namespace UnityEngine
 
 		// ---- frames ----
 
-		internal static void Step()
+		internal static void Step(Action input)
 		{
 			frame++;
 			Time.deltaTime = Time.FrameLength * Time.timeScale;
@@ -124,6 +124,7 @@ namespace UnityEngine
 				if (!b.started) { b.started = true; Message(b, "Start"); }
 			Physics.Step();
 			foreach (MonoBehaviour b in Live()) if (b.started) Message(b, "Update");
+			if (input != null) input();
 			RunInvokes();
 			RunCoroutines(false);
 			foreach (MonoBehaviour b in Live()) if (b.started) Message(b, "LateUpdate");
@@ -382,11 +383,13 @@ namespace UnityEngine
 
 		/// <summary>Loads a scene now, as the player does for the first one.</summary>
 		public static void LoadScene(string name) { Engine.LoadNow(name); }
-		public static void Step() { Engine.Step(); }
+		public static void Step() { Engine.Step(null); }
+		/// <summary>Steps a frame in which the player's input (a tap, a drag) is handled after the scripts' Update.</summary>
+		public static void Step(Action input) { Engine.Step(input); }
 		public static void Wait(float seconds)
 		{
 			int frames = (int)Math.Round(seconds / Time.FrameLength);
-			for (int i = 0; i < frames && !Application.quitting; i++) Engine.Step();
+			for (int i = 0; i < frames && !Application.quitting; i++) Engine.Step(null);
 		}
 		/// <summary>Holds a key down for the next frame.</summary>
 		public static void PressKey(KeyCode key) { Input.pressedNext.Add(key); }
