@@ -15,9 +15,6 @@ public static partial class Scenes
 		manager.beaconHealthLabel = Build.Label("BeaconHealth", null, manager.beaconHealth.ToString());
 		GameManager game = GameObject.Find("GameManager").GetComponent<GameManager>();
 		game.beaconHealth = manager.beaconHealthLabel;
-		// The minigun offer of an easy clear: only this stage shows it.
-		game.miniGunUI = Build.Make<UIPanel>("MiniGunUI", game.gameObject);
-		game.miniGunUI.gameObject.SetActive(false);
 		manager.boomEffect = Build.Obj("BoomEffect", beacon, false);
 		beacon.transform.position = new Vector3(0f, 0f, -4f);
 
@@ -37,7 +34,7 @@ public static partial class Scenes
 		bosses.boss5 = levels[4];
 	}
 
-	/// <summary>An NPC with its gun: a light, particles and a sound on the gun, which fires twice a second.</summary>
+	/// <summary>An NPC with its gun: a light, particles and a sound on the gun, which fires every 0.4 s.</summary>
 	static void Ally(string name, Vector3 position)
 	{
 		GameObject npc = Target(name, 2.8f);

@@ -30,6 +30,8 @@ public static partial class Scenes
 		manager.resultPanel.gameObject.SetActive(false);
 		manager.pausePanel = Build.Make<UIPanel>("PausePanel", gm);
 		manager.pausePanel.gameObject.SetActive(false);
+		manager.miniGunUI = Build.Make<UIPanel>("MiniGunUI", gm);
+		manager.miniGunUI.gameObject.SetActive(false);
 		manager.sensitivitySlider = Build.Make<UISlider>("SensitivitySlider", gm);
 		manager.sensitivitySlider.eventReceiver = gm;
 		Build.Sprite("Auto_Background", gm);

@@ -257,7 +257,7 @@ namespace UnityEngine
 		public void Resume() { stopped = false; }
 
 		/// <summary>Walks speed units a second in x and z (y kept), facing the way it walks, until within
-		/// stoppingDistance of the destination.</summary>
+		/// stoppingDistance of the destination: the last step ends inside it, as an agent's braking does.</summary>
 		internal void Walk(float deltaTime)
 		{
 			if (!enabled || stopped || !hasDestination) return;
@@ -266,7 +266,7 @@ namespace UnityEngine
 			float distance = way.magnitude;
 			if (distance <= stoppingDistance || distance < 1e-4f) return;
 			way = way / distance;
-			transform.position = p + way * Math.Min(speed * deltaTime, distance - stoppingDistance);
+			transform.position = p + way * Math.Min(speed * deltaTime, distance);
 			transform.rotation = Quaternion.LookRotation(way);
 		}
 	}
