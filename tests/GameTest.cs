@@ -15,6 +15,7 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		EngineHost.Reset();
+		UnityEngine.Random.seed = 7;
 		PlayerPrefs.DeleteAll();
 		Singleton<DataManagers>.Instance.LoadData();
 		PlayGameServices.signedIn = false;
