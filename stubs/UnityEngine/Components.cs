@@ -169,8 +169,6 @@ namespace UnityEngine
 		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
-	public enum ForceMode { Force, Impulse }
-
 	/// <summary>Moved by Physics.Step each frame unless kinematic or asleep.</summary>
 	public class Rigidbody : Component
 	{
@@ -254,7 +252,6 @@ namespace UnityEngine
 		/// <summary>Sets where to walk and walks again if stopped.</summary>
 		public bool SetDestination(Vector3 target) { this.target = target; hasDestination = true; stopped = false; return true; }
 		public void Stop(bool stopUpdates) { stopped = true; }
-		public void Resume() { stopped = false; }
 
 		/// <summary>Walks speed units a second in x and z (y kept), facing the way it walks, until within
 		/// stoppingDistance of the destination: the last step ends inside it, as an agent's braking does.</summary>

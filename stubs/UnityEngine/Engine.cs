@@ -363,7 +363,6 @@ namespace UnityEngine
 
 		/// <summary>Registers a scene builder; its index is the order of registration.</summary>
 		public static void AddScene(string name, Action build) { Engine.scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-		public static IEnumerable<string> SceneNames { get { return Engine.scenes.Select(s => s.Key); } }
 		/// <summary>Registers what Resources.Load returns for that path.</summary>
 		public static void AddResource(string path, Object obj) { Engine.resources[path] = obj; }
 
@@ -403,7 +402,6 @@ namespace UnityEngine
 			Engine.SendToAll("OnApplicationQuit", null);
 			PlayerPrefs.Save();
 		}
-		public static void Pause(bool paused) { Engine.SendToAll("OnApplicationPause", paused); }
 
 		/// <summary>Drops every object, scene, resource and timer: a fresh player, for tests.</summary>
 		public static void Reset()
@@ -492,7 +490,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message)
 		{
 			EngineHost.Errors.Add(message + "");

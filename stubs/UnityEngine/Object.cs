@@ -185,7 +185,6 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -203,11 +202,9 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
 			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 	}
 
 	public class YieldInstruction { }
@@ -248,10 +245,7 @@ namespace UnityEngine
 				position = pos; rotation = rot;
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Transform FindChild(string name) { return Find(name); }
 		public Transform Find(string name)
@@ -288,10 +282,7 @@ namespace UnityEngine
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
@@ -300,6 +291,5 @@ namespace UnityEngine
 			Vector3 d = worldPosition - position;
 			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
 		}
-		public void Translate(Vector3 d) { position += d; }
 	}
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Forget(key); Data.strings[key] = value; }
 
 		public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { Forget(key); }
 		static void Forget(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
 		public static void DeleteAll() { store = new Store(); }
 
