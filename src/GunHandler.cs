@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the equipped weapon of the first three slots, made from their prefabs, and shows the one in use.
+/// Holds the equipped weapon of the first three slots, made from their prefabs, and shows the one in use;
+/// the one shown is the player's current gun.
 /// </summary>
 public class GunHandler : MonoBehaviour
 {
@@ -62,5 +63,6 @@ public class GunHandler : MonoBehaviour
 		current = slot;
 		for (int i = 0; i < guns.Length; i++)
 			guns[i].gameObject.SetActive(i == slot);
+		GetComponentInParent<FPTController>().currentGun = guns[slot];
 	}
 }

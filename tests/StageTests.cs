@@ -39,6 +39,16 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void ASwitchToAGunWithZoomShowsTheZoomButtonWithoutAShot()
+	{
+		Data.Weapon_Inven[0] = 4; // sniper
+		StartStage(0, 0, "send GameManager SecondWeapon", "wait 1");
+		Assert.False(Active("zoomButton"));
+		Play("send GameManager FirstWeapon", "wait 1");
+		Assert.True(Active("zoomButton"));
+	}
+
+	[Fact]
 	public void ShotsHitTheBodyAndDoubleOnTheHeadWithTheSkinBonus()
 	{
 		StartStage(0, 0);
