@@ -28,6 +28,12 @@ public static partial class Scenes
 		manager.bossAlertLabel = Build.Obj("BossAlert", gm, false);
 		manager.resultPanel = Build.Make<UIPanel>("ResultPanel", gm);
 		manager.resultPanel.gameObject.SetActive(false);
+		// Pieces the game only turns on: they start hidden.
+		manager.ADButton = Build.Obj("ADButton", manager.resultPanel.gameObject, false);
+		manager.doubleGoldSprite = Build.Obj("doubleGoldSprite", manager.resultPanel.gameObject, false);
+		manager.tutorialPanel = Build.Make<UIPanel>("TutorialPanel", gm);
+		manager.tutorialPanel.gameObject.SetActive(false);
+		manager.mainBgm = GameObject.Find("BGM").GetComponent<AudioSource>();
 		manager.pausePanel = Build.Make<UIPanel>("PausePanel", gm);
 		manager.pausePanel.gameObject.SetActive(false);
 		manager.miniGunUI = Build.Make<UIPanel>("MiniGunUI", gm);
@@ -123,6 +129,7 @@ public static partial class Scenes
 		controller.height = 2.6f;
 		player.AddComponent<AudioSource>();
 		manager.playerHealth = player.AddComponent<PlayerHealth>();
+		manager.playerHealth.bloodImage = Build.Obj("bloodImage", player, false);
 		FPTController fpt = player.AddComponent<FPTController>();
 		manager.fptController = fpt;
 		player.AddComponent<CheckItems>();

@@ -9,8 +9,6 @@ public static partial class Scenes
 	{
 		GameManager manager = Manager();
 		GameObject gm = manager.gameObject;
-		manager.tutorialPanel = Build.Make<UIPanel>("TutorialPanel", gm);
-		manager.tutorialPanel.gameObject.SetActive(false);
 		// Each step's label or hint, shown when its step comes.
 		manager.firstLabel = Build.Obj("firstLabel", gm, false);
 		manager.second1Label = Build.Obj("second1Label", gm, false);

@@ -54,7 +54,7 @@ public class ModesTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 
 		Play("send GameManager BGMOff", "send GameManager EffectOff", "send GameManager ShadowOn", "slide SensitivitySlider 0.75");
-		Assert.True(Manager.mainBgm.mute);
+		Assert.True(GameObject.Find("BGM").GetComponent<AudioSource>().mute);
 		Assert.Equal(1, PlayerPrefs.GetInt("GameEFFECT"));
 		Assert.True(Active("shadowLight") && Active("shadowOnButton"));
 		Assert.Equal(15f, PlayerPrefs.GetFloat("SENSITIVITY"));
@@ -101,7 +101,8 @@ public class ModesTests : GameTest
 		GameObject.Find("Player").GetComponent<PlayerHealth>().TakeDamage(100);
 		Play("wait 4.5");
 		Assert.Equal(GAME_STATE.OVER, Manager.state);
-		Assert.True(Active("ResultPanel") && Active("ADButton"));
+		Assert.True(Active("ResultPanel") && Active("ADButton") && Active("bloodImage"));
+		Assert.False(Active("doubleGoldSprite"));
 		Assert.False(Active("rewardGoldLabel"));
 		Assert.Equal("3", Text("monsterCountLabel"));
 		Assert.Equal("2", Text("m2Label"));
