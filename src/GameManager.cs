@@ -1308,6 +1308,11 @@ public class GameManager : MonoBehaviour
 	{
 		if(testMode == false)
 		{
+			// From the result, GameOver has already credited the materials and set playTime.
+			if(resultPanel.gameObject.activeSelf)
+				blocks.Clear();
+			else
+				playTime = (long)Time.timeSinceLevelLoad;
 			foreach(string blockName in blocks){
 				int blockNum;
 				int.TryParse(blockName.Substring(1), out blockNum);

@@ -77,6 +77,7 @@ public class ModesTests : GameTest
 		Assert.Equal(5, Data.USER_KILLEDMONSTER);
 		Assert.Equal(120, Data.GOLD);
 		Assert.Equal(1, Data.MAT_Have[3]);
+		Assert.Equal(4, Data.USER_PLAYTIME);
 
 		Play("wait 5");
 		Manager.killCount = 2;
@@ -88,7 +89,18 @@ public class ModesTests : GameTest
 		Assert.Equal(7, Data.USER_KILLEDMONSTER);
 		Assert.Equal(150, Data.GOLD);
 		Assert.Equal(2, Data.MAT_Have[3]);
-		Assert.InRange(Data.USER_PLAYTIME, 4, 6);
+		Assert.InRange(Data.USER_PLAYTIME, 8, 10);
+	}
+
+	[Fact]
+	public void RestartFromTheResultCreditsAPickedUpBlockOnce()
+	{
+		StartStage(0, 0);
+		Manager.blocks.Add("m3");
+		GameObject.Find("Player").GetComponent<PlayerHealth>().TakeDamage(100);
+		Play("wait 4.5", "send GameManager Restart");
+		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.Equal(1, Data.MAT_Have[3]);
 	}
 
 	[Fact]
