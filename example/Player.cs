@@ -1,4 +1,4 @@
-// Plays a player's typed commands against the running game, as DESIGN.md lists them: send, slide, key, gui,
+// Plays a player's typed commands against the running game, as the README's command list has them: send, slide, key, gui,
 // wait, show, pref.
 using System;
 using System.Globalization;

@@ -2,16 +2,12 @@
 namespace Prime31
 {
 	/// <summary>
-	/// Billing that answers every purchase unpaid: purchaseProduct raises purchaseFailed(sku).
-	/// Only a test may make it answer paid, by setting answerPaidForTest to true (and back to false
-	/// when done); purchaseProduct then raises purchaseSucceeded(sku) instead. Nothing in the game
-	/// subscribes to these notices yet.
+	/// Billing that answers every purchase unpaid. Only a test may make it answer paid, by setting
+	/// answerPaidForTest to true (and back to false when done); purchaseProduct then raises
+	/// purchaseSucceeded(sku), to which shop_script listens.
 	/// </summary>
 	public static class GoogleIAB
 	{
-		/// <summary>Raised with the SKU when a purchase is answered unpaid.</summary>
-		public static event System.Action<string> purchaseFailed;
-
 		/// <summary>Raised with the SKU when a purchase is answered paid (only after a test's own call).</summary>
 		public static event System.Action<string> purchaseSucceeded;
 
@@ -38,7 +34,6 @@ namespace Prime31
 			else
 			{
 				System.Console.WriteLine("[GoogleIAB] purchase not paid: " + sku);
-				if (purchaseFailed != null) purchaseFailed(sku);
 			}
 		}
 	}

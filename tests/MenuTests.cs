@@ -158,7 +158,6 @@ public class MenuTests : GameTest
 		Data.StageClear[2] = 1;
 		Data.easy[2] = true;
 		Save();
-		EngineHost.AddScene("Tutorial", () => { });
 		Start("send TapToStart OnClick", "send Lobby togameplay", "send Mapselect SelectMap 3");
 		Assert.Equal("Downtown", Text("Label_Stage"));
 		Assert.True(Active("StageLock3") && !Active("StageLock2") && Active("ClearEasy2"));

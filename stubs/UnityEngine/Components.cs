@@ -33,7 +33,6 @@ namespace UnityEngine
 		public AudioClip lastPlayed;
 		public bool mute;
 		public int priority = 128;
-		public float volume = 1f;
 		public void Play() { lastPlayed = clip; }
 		public void PlayOneShot(AudioClip clip) { lastPlayed = clip; }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; }
@@ -42,11 +41,10 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo { }
 
-	/// <summary>No clip takes time: a trigger is kept as the last one set, and every layer is in transition.</summary>
+	/// <summary>No clip takes time: every layer is in transition.</summary>
 	public class Animator : Behaviour
 	{
-		public string lastTrigger;
-		public void SetTrigger(string name) { lastTrigger = name; }
+		public void SetTrigger(string name) { }
 		public bool IsInTransition(int layerIndex) { return true; }
 	}
 
@@ -60,9 +58,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Camera : Behaviour
@@ -178,10 +175,9 @@ namespace UnityEngine
 		public Vector3 velocity { get { return v; } set { v = value; asleep = false; } }
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1f;
 		/// <summary>Unity's default ForceMode.Force: the force acts for one physics step of Unity's default fixed
-		/// timestep, 0.02 s (a force of 600 on a mass of 1 gives 12 units a second).</summary>
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Physics.FixedStep; }
+		/// timestep, 0.02 s on a mass of 1 (a force of 600 gives 12 units a second).</summary>
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force * Physics.FixedStep; }
 		/// <summary>As Unity: a force away from the point, falling off linearly to nothing at the radius (none
 		/// beyond it; full at any distance for a radius of 0); for its direction only, the point is taken
 		/// upwardsModifier lower, which lifts the body.</summary>
@@ -248,7 +244,6 @@ namespace UnityEngine
 		public float stoppingDistance;
 		Vector3 target;
 		bool hasDestination, stopped;
-		public Vector3 destination { get { return target; } set { SetDestination(value); } }
 		/// <summary>Sets where to walk and walks again if stopped.</summary>
 		public bool SetDestination(Vector3 target) { this.target = target; hasDestination = true; stopped = false; return true; }
 		public void Stop(bool stopUpdates) { stopped = true; }
