@@ -6,6 +6,8 @@ using UnityEngine;
 public static partial class Scenes
 {
 	static readonly Vector3 SpawnPoint = new Vector3(0f, 5f, 30f);
+	/// <summary>The stages' names, in stage order, for map select and the missions.</summary>
+	static readonly string[] StageNames = { "Downtown", "Military", "Desert", "Warehouse", "Factory", "Endless", "Line of Defence", "Blockade City" };
 
 	/// <summary>The ground, the weapon table and GameManager with its HUD: what a stage and the tutorial share.</summary>
 	static GameManager Manager()
@@ -108,11 +110,10 @@ public static partial class Scenes
 	/// <summary>The kill target and reward of each stage at easy, normal and hard.</summary>
 	static MissionManager.StageMission[] Missions()
 	{
-		string[] names = { "Downtown", "Military", "Desert", "Warehouse", "Factory", "Endless", "Line of Defence", "Blockade City" };
-		MissionManager.StageMission[] stages = new MissionManager.StageMission[names.Length];
-		for (int i = 0; i < names.Length; i++)
+		MissionManager.StageMission[] stages = new MissionManager.StageMission[StageNames.Length];
+		for (int i = 0; i < StageNames.Length; i++)
 			stages[i] = new MissionManager.StageMission {
-				stageName = names[i],
+				stageName = StageNames[i],
 				easy = new MissionManager.Mission { mission = 10 + 5 * i, reward = 1000 + 500 * i },
 				noraml = new MissionManager.Mission { mission = 20 + 5 * i, reward = 2000 + 700 * i },
 				hard = new MissionManager.Mission { mission = 30 + 5 * i, reward = 3000 + 1000 * i } };

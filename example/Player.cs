@@ -1,5 +1,5 @@
-// Plays a player's typed commands against the running game, as the README's command list has them: send, slide, key, gui,
-// wait, show, pref.
+// Plays a player's typed commands against the running game, as the README's command list has them: send,
+// slide, key, gui, wait, show, pref.
 using System;
 using System.Globalization;
 using System.IO;

@@ -159,7 +159,7 @@ public static partial class Scenes
 		SelectMap_Script script = map.AddComponent<SelectMap_Script>();
 		map.AddComponent<ToBackBtn>().BackScene = "Lobby";
 		map.AddComponent<Out_Banner>();
-		script.StageNames = new[] { "Downtown", "Military", "Desert", "Warehouse", "Factory", "Endless", "Line of Defence", "Blockade City" };
+		script.StageNames = StageNames;
 		script.DifficultyNames = new[] { "Easy", "Normal", "Hard", "Extreme" };
 		script.StageLock = Build.Objs(map, Build.Names("StageLock", 8));
 		script.ClearEasy = Build.Objs(map, Build.Names("ClearEasy", 8));

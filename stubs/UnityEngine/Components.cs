@@ -119,18 +119,7 @@ namespace UnityEngine
 				return new Bounds(transform.TransformPoint(center), Vector3.Scale(new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)), LocalSize));
 			}
 		}
-		public Rigidbody attachedRigidbody
-		{
-			get
-			{
-				for (Transform t = transform; t != null; t = t.parent)
-				{
-					Rigidbody r = t.gameObject.GetComponent<Rigidbody>();
-					if (r) return r;
-				}
-				return null;
-			}
-		}
+		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy && gameObject.InScene; } }
 	}
@@ -350,10 +339,11 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.objects.ToArray())
 				if (go.activeInHierarchy && go.InScene)
 					foreach (NavMeshAgent agent in go.components.OfType<NavMeshAgent>().ToArray()) agent.Walk(dt);
+			List<Collider> all = Colliders().ToList();
 			foreach (GameObject go in Engine.objects.ToArray())
 				if (go.activeInHierarchy && go.InScene)
 					foreach (Rigidbody body in go.components.OfType<Rigidbody>().ToArray())
-						if (!body.destroyed && !body.isKinematic && !body.asleep) Fly(body, dt);
+						if (!body.destroyed && !body.isKinematic && !body.asleep) Fly(body, dt, all);
 			Meet();
 		}
 
@@ -379,11 +369,10 @@ namespace UnityEngine
 
 		/// <summary>Falls with gravity and moves by its velocity; on meeting a solid collider outside its own
 		/// hierarchy it stops against it (velocity zero). Solids it starts deep in are passed through.</summary>
-		static void Fly(Rigidbody body, float dt)
+		static void Fly(Rigidbody body, float dt, List<Collider> all)
 		{
 			if (body.useGravity) body.velocity += gravity * dt;
 			Vector3 d = body.velocity * dt;
-			List<Collider> all = Colliders().ToList();
 			float first = float.PositiveInfinity;
 			int axis = 0;
 			Collider mover = null;
