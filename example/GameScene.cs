@@ -63,7 +63,6 @@ public static partial class Scenes
 		// Bosses come from behind the monsters' spawn point, so none lands on a monster standing there.
 		Vector3 bossPoint = SpawnPoint + new Vector3(0f, 0f, 5f);
 		bosses.spawnPositions = new[] { Build.Obj("BossPosition0", bossPoint, bosses.gameObject).transform, Build.Obj("BossPosition1", bossPoint, bosses.gameObject).transform };
-		Build.Obj("RangerPosition", new Vector3(0f, 0f, 20f));
 
 		GameObject radar = Build.Obj("RadarCamera", new Vector3(0f, 40f, 0f));
 		radar.AddComponent<Camera>();

@@ -17,8 +17,8 @@ public class BeaconManager : MonoBehaviour {
 	public void TakeDamage(int amount){
 		beaconHealth -= amount;
 		beaconHealthLabel.text = beaconHealth.ToString ();
-		// The label still updates below zero. The beacon falls once, and not once the game is over.
-		if(beaconHealth <= 0 && !isDestroyed && GameManager.Instance.gameOverFlag == false){	
+		// The label still updates below zero. The beacon falls once, and not once the game is over or cleared.
+		if(beaconHealth <= 0 && !isDestroyed && GameManager.Instance.gameOverFlag == false && GameManager.Instance.state != GAME_STATE.MISSIONCLEAR){	
 			StartCoroutine(Destroyed());
 		}
 	}

@@ -190,6 +190,7 @@ public class FPTController : MonoBehaviour {
 		ControlPlayer();
 		SetGreanade();
 
+		wType = gunHandler.wType;
 		if(wType == WEAPON_TYPE.MELEE_WEAPON)
 		{
 			realodBtn.SetActive(false);

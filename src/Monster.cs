@@ -177,7 +177,7 @@ public class Monster : MonoBehaviour
             agent.speed = speed;
        
 		// 몬스터 타입별 공격 거리 세팅, 원거리 공격을 하는 몬스터는 별도의 사격 포지션을 잡는다.
-        GameObject obj = GameObject.Find("RangerPosition");
+        GameObject obj = transform.FindChild("RangerPosition").gameObject;
         // Ranged types get a 20-unit attack range, while melee types get 3 and bosses 5. Stopping
         // distances keep ranged units further back.
         if (monsterType == MonsterTYPE.RANGE)
@@ -540,7 +540,7 @@ public class Monster : MonoBehaviour
 	private IEnumerator Attack()
 	{
 		if (isDead)
-			yield return null;
+			yield break;
 
 		// The first attack after entering range waits firstAttackDelay. The delay is re-armed
 		// whenever the monster returns to MOVE.
@@ -577,7 +577,7 @@ public class Monster : MonoBehaviour
 						hit2.transform.gameObject.tag == targetTag)
 					{
 						if (isDead)
-							yield return null;
+							yield break;
 
 						bullet = Instantiate(Resources.Load("Prefabs/Monster/Object/ZombieBullet"), bulletPosition.position, transform.rotation) as GameObject;
 						bullet.layer = LayerMask.NameToLayer("MonsterBullet");
@@ -592,7 +592,7 @@ public class Monster : MonoBehaviour
 						if (distance > attackRange)
 						{
 							if (isDead)
-								yield return null;
+								yield break;
 
 							monsterState = MonsterSTATE.MOVE;
 							firstAttack = true;
@@ -611,7 +611,7 @@ public class Monster : MonoBehaviour
 					if (hit.transform.gameObject.tag == targetTag)
 					{
 						if (isDead)
-							yield return null;
+							yield break;
 
 						if (PlayerPrefs.GetInt("GameEFFECT") == 0)
 							audio.PlayOneShot(attackClip);
@@ -650,7 +650,7 @@ public class Monster : MonoBehaviour
 						if (distance > attackRange)
 						{
 							if (isDead)
-								yield return null;
+								yield break;
 
 							monsterState = MonsterSTATE.MOVE;
 							firstAttack = true;
@@ -864,7 +864,7 @@ public class Monster : MonoBehaviour
                         // the mission.
                         GameManager.Instance.bossModeOn = false;
                     }
-                    else
+                    else if (GameManager.Instance.state != GAME_STATE.OVER)
                     {
 						//보스 몬스터를 사망시켰을 때 임무 클리어
 						GameManager.Instance.ClearMission();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's health; at 0 the game is over, once.
+/// The player's health; at 0 the game is over, once, unless it was cleared.
 /// </summary>
 public class PlayerHealth : MonoBehaviour
 {
@@ -24,7 +24,7 @@ public class PlayerHealth : MonoBehaviour
 			return;
 		currentHealth -= amount;
 		setPlayerHealthSlider();
-		if (currentHealth <= 0 && GameManager.Instance.gameOverFlag == false)
+		if (currentHealth <= 0 && GameManager.Instance.gameOverFlag == false && GameManager.Instance.state != GAME_STATE.MISSIONCLEAR)
 		{
 			isDead = true;
 			GameManager.Instance.state = GAME_STATE.OVER;

@@ -35,7 +35,11 @@ public class DefenceTests : GameTest
 		Play("wait 1.2");
 		Assert.Equal(GAME_STATE.MISSIONCLEAR, Manager.state);
 		Assert.Equal("0:00", Text("scoreLabel"));
+		// Blows still landing before the result opens end nothing a second time.
+		GameObject.Find("Beacon").GetComponent<BeaconManager>().TakeDamage(1000);
+		GameObject.Find("Player").GetComponent<PlayerHealth>().TakeDamage(100);
 		Play("wait 4");
+		Assert.Equal(GAME_STATE.MISSIONCLEAR, Manager.state);
 		Assert.True(Active("ResultPanel") && Active("MiniGunUI"));
 		Assert.True(Data.easy[6]);
 		Assert.Equal(1, Data.MAT_Have[3]);

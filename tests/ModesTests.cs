@@ -129,6 +129,20 @@ public class ModesTests : GameTest
 	}
 
 	[Fact]
+	public void ABossKilledAfterTheDeathClearsNothing()
+	{
+		StartStage(0, 0);
+		Manager.bossAlertFlag = true;
+		Play("wait 0.1");
+		GameObject.Find("Player").GetComponent<PlayerHealth>().TakeDamage(100);
+		Play("wait 0.1");
+		Spawned("Boss0(Clone)").TakeGrenadeDamage(100000);
+		Play("wait 4.5");
+		Assert.Equal(GAME_STATE.OVER, Manager.state);
+		Assert.False(Data.easy[0]);
+	}
+
+	[Fact]
 	public void TheMapSelectVideoDoublesTheNextClearedStagesGoldAndLeavingPaysTheReward()
 	{
 		PlayerPrefs.SetInt("DOUBLEGOLDBYAD", 1);

@@ -26,6 +26,8 @@ public class ServicesTests : GameTest
 		PixeDeadUnityAD.UnityAdManager.PlayUnityAD();
 		Play("wait 0.1");
 		Assert.Equal(200, Data.GOLD);
+		// Real ads, which pay: no test ads in the released game.
+		Assert.DoesNotContain("(test mode)", output.ToString());
 
 		Play("send TapToStart OnClick", "send ToShopGold OnClick", "send Shop tofree", "gui AD", "send Offerwall GetGold 100");
 		Assert.Equal(300, Data.GOLD);

@@ -39,13 +39,35 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void ASwitchToAGunWithZoomShowsTheZoomButtonWithoutAShot()
+	public void ASwitchShowsTheZoomAndReloadButtonsOfTheWeaponInHand()
 	{
 		Data.Weapon_Inven[0] = 4; // sniper
 		StartStage(0, 0, "send GameManager SecondWeapon", "wait 1");
 		Assert.False(Active("zoomButton"));
 		Play("send GameManager FirstWeapon", "wait 1");
-		Assert.True(Active("zoomButton"));
+		Assert.True(Active("zoomButton") && Active("realodBtn"));
+		// A melee weapon has nothing to reload.
+		Play("send GameManager ThirdWeapon", "wait 1");
+		Assert.False(Active("realodBtn"));
+	}
+
+	[Fact]
+	public void EachMonsterSetsItsOwnFiringPositionAndADeadOneStrikesNoBlow()
+	{
+		StartStage(0, 0);
+		GameObject rangedPrefab = GameObject.Find("MonsterSpawner").GetComponent<MonsterSpawner>().monsterList[2];
+		Monster melee = MonsterAhead(0, 2.5f);
+		Monster ranged = ((GameObject)Object.Instantiate(rangedPrefab, new Vector3(0f, 0f, 25f), Quaternion.identity)).GetComponent<Monster>();
+		Play("wait 0.1");
+		Assert.True(ranged.transform.FindChild("RangerPosition").gameObject.activeSelf);
+		Assert.False(melee.transform.FindChild("RangerPosition").gameObject.activeSelf);
+
+		ranged.TakeGrenadeDamage(10000);
+		while (melee.monsterState != MonsterSTATE.ATTACK) Play("wait 0.05");
+		// Killed while it waits for its first blow.
+		melee.TakeGrenadeDamage(10000);
+		Play("wait 2");
+		Assert.Equal(100f, GameObject.Find("Player").GetComponent<PlayerHealth>().currentHealth);
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ namespace PixeDeadUnityAD{
 			// The static copy lets the static ad callback read the reward. The last instance to
 			// start sets it.
 			gold = rewardGold;
-			Advertisement.Initialize(AD_ID,true);
+			Advertisement.Initialize(AD_ID,false);
 		}
 		static System.Action<ShowResult> ci;
 		public static bool CheckAdIsReady()
