@@ -18,7 +18,7 @@ public class BossSpawner : MonoBehaviour {
 		// 보스 보스 보라고 뜨고나서 팡! 이라고 스폰대면 
 		if(GameManager.Instance.bossAlertFlag){
 			// The integer Random.Range excludes its maximum.
-			int random = Random.Range(0, spawnPositions.Length - 1);
+			int random = Random.Range(0, spawnPositions.Length);
 			// Offsets are whole units. A point with a scale of 4 gives an x offset from -2 to 1.
 			Vector3 pos = DetectGround(spawnPositions[random].position + new Vector3(Random.Range(-((int)spawnPositions[random].localScale.x / 2), (int)spawnPositions[random].localScale.x / 2), 0.0f, Random.Range((int)-(spawnPositions[random].localScale.z / 2), (int)spawnPositions[random].localScale.z / 2)));
 
@@ -38,7 +38,7 @@ public class BossSpawner : MonoBehaviour {
 			// the one boss has spawned.
 			GameManager.Instance.defenceModeBossOn = false;
 			if(check == false){
-				int random = Random.Range(0, spawnPositions.Length - 1);
+				int random = Random.Range(0, spawnPositions.Length);
 				Vector3 pos = DetectGround(spawnPositions[random].position + new Vector3(Random.Range(-((int)spawnPositions[random].localScale.x / 2), (int)spawnPositions[random].localScale.x / 2), 0.0f, Random.Range((int)-(spawnPositions[random].localScale.z / 2), (int)spawnPositions[random].localScale.z / 2)));
 				switch(GameManager.Instance.stageLevel){
 				case 0 :

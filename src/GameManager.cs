@@ -671,6 +671,9 @@ public class GameManager : MonoBehaviour
 		else if(stageNumber == 6){
 			StartTimer(timeLeft);
 		}
+		else if(stageLevel == 3){
+			scoreLabel.text = killCount.ToString();
+		}
 		else{
 			scoreLabel.text = killCount.ToString() + "/" + stageMission.ToString();
 		}

@@ -95,7 +95,7 @@ public class Lobby_Script : MonoBehaviour {
 		GameObject klok = Instantiate(selectedGun) as GameObject;
 		klok.transform.parent = gopos.transform;
 		klok.transform.localPosition = new Vector3(0, 0, 0);
-		klok.transform.rotation = new Quaternion(0, 0, 0, 0);
+		klok.transform.rotation = Quaternion.identity;
 		
 		var list = new System.Collections.Generic.List<GameObject>();
 		// The gun's children are its variants: all are hidden, then the one at the first inventory

@@ -71,18 +71,19 @@ public class MonsterSpawner : MonoBehaviour
 			return;
 		}
 
-		// Defence mode has no MaxObject cap and picks from the whole list; each spawn adds to the
-		// boss counter, drops a boss request left from the count before it and resets bossS.check,
-		// so one boss comes at each 20th spawn.
+		// Defence mode keeps under its stage's MaxObject cap and picks from the whole list; each
+		// spawn adds to the boss counter, drops a boss request left from the count before it and
+		// resets bossS.check, so one boss comes at each 20th spawn.
 		if(GameManager.Instance.defenceMode){
-			if(Time.time> timetemp + TimeSpawn)
+			ObjectExistCheck();
+			if(ObjectsNumber<MaxObject&& Time.time> timetemp + TimeSpawn)
 			{
 				timetemp = Time.time;
 				// Offset is a whole-unit position within this object's scale, e.g. scale.x 5 gives
 				// an int range of -2 to 2 (exclusive upper), then dropped onto ground below.
 				Vector3 xy=DetectGround(transform.position + new Vector3 (Random.Range ((int)(-transform.localScale.x / 2),(int)(transform.localScale.x / 2)), 0, Random.Range ((int)(-transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
 				int spawnIndex=Random.Range(0,monsterList.Count);
-				Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+				spawnList.Add((GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity));
 				GameManager.Instance.defenceModeBossCount++;
 				GameManager.Instance.defenceModeBossOn = false;
 				bossS.check = false;

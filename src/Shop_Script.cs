@@ -137,10 +137,10 @@ public class Shop_Script : MonoBehaviour {
 			UI_MINIGUN.SetActive(true);
 			break;
 		}
-		// The starter kit (5) has no tab to highlight. The loop greys tabs 0-4 and then lights the
+		// The starter kit (5) has no tab to highlight. The loop greys every tab and then lights the
 		// current one, so both arrays need Shop_State + 1 entries; state 6 reads entry 6.
 		if(Shop_State != 5){
-			for(int i=0; i < 5; i ++){
+			for(int i=0; i < selectedButton.Length; i ++){
 				selectedButton[i].SetActive(false);
 				selectedLabel[i].color = Color.gray;
 			}
