@@ -131,7 +131,7 @@ public class FPTController : MonoBehaviour {
 	void Start()
 	{
 		reloadFinished = true;
-		currentGun = GameManager.Instance.gunHandler.GetCurrentWeapon();;
+		currentGun = GameManager.Instance.gunHandler.GetCurrentWeapon();
 		GameObject weapon = GameObject.Find("WeaponData");
 		Data_Get_Ingame WeaponData = weapon.GetComponent<Data_Get_Ingame>();
 		if(GameManager.Instance.testMode)
@@ -188,7 +188,7 @@ public class FPTController : MonoBehaviour {
 		}
 
 		ControlPlayer();
-		SetGreanade();
+		SetGrenadeLabel();
 
 		wType = gunHandler.wType;
 		if(wType == WEAPON_TYPE.MELEE_WEAPON)
@@ -206,7 +206,7 @@ public class FPTController : MonoBehaviour {
 		// Movement is frozen during the first tutorial stage until both look targets have been
 		// seen.
 		speed = 0;
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 
 		RaycastHit hitinfo;
 		if(Physics.Raycast(ray, out hitinfo))
@@ -234,7 +234,7 @@ public class FPTController : MonoBehaviour {
 	private void CheckSecond1Tutorial()
 	{
 		speed = 8;
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 
 		RaycastHit hitinfo;
 		// Limited to 3 units, so the player must walk up to the marker, not just look at it.
@@ -258,7 +258,7 @@ public class FPTController : MonoBehaviour {
 	private void CheckSecond2Tutorial()
 	{
 		speed = 8;
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 		
 		RaycastHit hitinfo;
 		if(Physics.Raycast(ray, out hitinfo, 3))
@@ -361,7 +361,7 @@ public class FPTController : MonoBehaviour {
 	void CheckAiming()
 	{
 
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 
 		RaycastHit hitinfo;
 		Physics.Raycast(ray, out hitinfo);
@@ -426,12 +426,12 @@ public class FPTController : MonoBehaviour {
 			if(currentGun.mainWeaponType == 2)
 			{
 				bazookaZoom.gameObject.SetActive(true);
-				playerCam.GetComponent<Camera>().fieldOfView = 30;
+				playerCam.fieldOfView = 30;
 			}
 			else if(currentGun.mainWeaponType == 3)
 			{
 				sniperZoom.gameObject.SetActive(true);
-				playerCam.GetComponent<Camera>().fieldOfView = 15;
+				playerCam.fieldOfView = 15;
 			}
 
 			weaponCam.gameObject.SetActive(false);
@@ -451,18 +451,18 @@ public class FPTController : MonoBehaviour {
 			}
 			FPTouchControllerNGUI.instance.Sensitivity = new Vector2(GameManager.Instance.sensitivityValue, GameManager.Instance.sensitivityValue);
 			weaponCam.gameObject.SetActive(true);
-			playerCam.GetComponent<Camera>().fieldOfView = 60;
+			playerCam.fieldOfView = 60;
 		}
 	}
 
-	void SetGreanade()
+	void SetGrenadeLabel()
 	{
 		grenadeCountLabel.text = grenadeCount.ToString();
 	}
 
 	void ControlPlayer()
 	{
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 
 		if(GameManager.Instance.autoFire)
 		{
@@ -475,7 +475,7 @@ public class FPTController : MonoBehaviour {
 				// Autofire checks the hit against gun weapons and melee separately. A target
 				// straight ahead can start a Fire and a MeleeAttack coroutine in the same frame
 				// only if wType matches both, which it cannot.
-				if((int)currentGun.wType == 0 || currentGun.wType == WEAPON_TYPE.SECONDARY_WEAPON)
+				if(currentGun.wType == WEAPON_TYPE.PRIMARY_WEAPON || currentGun.wType == WEAPON_TYPE.SECONDARY_WEAPON)
 				{
 					if (hit.collider.tag == "Enemy" || hit.collider.tag == "EnemyHead")
 					{
@@ -517,7 +517,7 @@ public class FPTController : MonoBehaviour {
 			currentGun.wType = previousGun.wType;
 		}
 
-		if((int)currentGun.wType == 0 || currentGun.wType == WEAPON_TYPE.SECONDARY_WEAPON)
+		if(currentGun.wType == WEAPON_TYPE.PRIMARY_WEAPON || currentGun.wType == WEAPON_TYPE.SECONDARY_WEAPON)
 		{
 			if(reloadFinished)
 			{
@@ -559,7 +559,7 @@ public class FPTController : MonoBehaviour {
 			return;
 		}
 
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 		currentGun = gunHandler.GetCurrentWeapon();
 		
 		// timer is reset only after a shot or melee swing. timeBetweenBullets is therefore the
@@ -579,9 +579,7 @@ public class FPTController : MonoBehaviour {
 			if(currentGun.bulletCount > 0)
 			{
 
-				// Cast to int because the primary weapon type is compared as the enum's zero
-				// value. This check follows the same rule as Shoot and ControlPlayer.
-				if((int)currentGun.wType == 0)
+				if(currentGun.wType == WEAPON_TYPE.PRIMARY_WEAPON)
 				{
 					switch (currentGun.mainWeaponType)
 					{
@@ -656,7 +654,7 @@ public class FPTController : MonoBehaviour {
 
 							// Pellet rays start at the camera position rather than the
 							// screen-center ray origin.
-							ray = new Ray(playerCam.GetComponent<Camera>().transform.position, fireDirection);
+							ray = new Ray(playerCam.transform.position, fireDirection);
 							
 							if (Physics.Raycast(ray.origin, ray.direction, out hit))
 							{
@@ -713,7 +711,7 @@ public class FPTController : MonoBehaviour {
 						GameObject bulletPoint = GameObject.Find("BulletPoint");
 						
 						Rigidbody bulletInstance
-							= Instantiate(bazookaBullet, new Vector3( bulletPoint.transform.position.x, bulletPoint.transform.position.y, bulletPoint.transform.position.z), bulletPoint.transform.rotation)
+							= Instantiate(bazookaBullet, bulletPoint.transform.position, bulletPoint.transform.rotation)
 								as Rigidbody;
 						
 						// The 0.06 upward tilt is added before scaling by bazookaSpeed, so the
@@ -842,10 +840,10 @@ public class FPTController : MonoBehaviour {
 						GameObject shootPoint = GameObject.Find("BulletPoint");
 						
 						Rigidbody bulletInstance
-							= Instantiate(laserBullet, new Vector3( shootPoint.transform.position.x, shootPoint.transform.position.y, shootPoint.transform.position.z),shootPoint.transform.rotation)
+							= Instantiate(laserBullet, shootPoint.transform.position,shootPoint.transform.rotation)
 								as Rigidbody;
 						
-						bulletInstance.velocity = new Vector3(ray.direction.x, ray.direction.y, ray.direction.z) * laserSpeed;
+						bulletInstance.velocity = ray.direction * laserSpeed;
 						
 						BulletSpec bullet;
 						bullet.dir = ray.direction.normalized;
@@ -895,7 +893,7 @@ public class FPTController : MonoBehaviour {
 	{
 
 
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 
 
 		currentGun = gunHandler.GetCurrentWeapon();
@@ -911,7 +909,7 @@ public class FPTController : MonoBehaviour {
 			float distance = 0;
 			// The weapon is matched by its instantiated object name. This one weapon reaches 8
 			// units, all other melee weapons 6.
-			if(currentGun.name.Equals(("W3_4(Clone)")))
+			if(currentGun.name.Equals("W3_4(Clone)"))
 			{
 				distance = 8;
 			}
@@ -996,7 +994,7 @@ public class FPTController : MonoBehaviour {
 		grenade.transform.parent = gunHandler.transform;
 		GameManager.Instance.throwGrenade = true;
 
-		ray = playerCam.GetComponent<Camera>().ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
+		ray = playerCam.ScreenPointToRay(new Vector3(HalfScreen.x, HalfScreen.y, 0));
 		fireGrenade = true;
 		
 		grenade.layer = LayerMask.NameToLayer("Grenade");
@@ -1073,7 +1071,7 @@ public class FPTController : MonoBehaviour {
 				else
 				{
 					currentGun.bulletCount = currentGun.clipCount;
-					currentGun.allBulletCount -= (neededBullets);
+					currentGun.allBulletCount -= neededBullets;
 				}
 
 				handsAnim.SetTrigger("reload_gun1");
@@ -1097,7 +1095,7 @@ public class FPTController : MonoBehaviour {
 				else
 				{
 					currentGun.allBulletCount -= currentGun.clipCount;
-					currentGun.bulletCount += (currentGun.clipCount);
+					currentGun.bulletCount += currentGun.clipCount;
 
 				}
 

@@ -693,7 +693,7 @@ public class Monster : MonoBehaviour
 			// Fill is measured against startingHealth, while difficulty can raise currentHealth
 			// above it. Image.fillAmount clamps to 0..1, so the bar stays full until health drops
 			// below startingHealth. Example: 400 of 100 shows full; 50 shows half.
-			HealthBar.fillAmount = ((float)currentHealth / (float)startingHealth);
+			HealthBar.fillAmount = (float)currentHealth / startingHealth;
 
 			if (currentHealth <= 0)
 			{
@@ -709,7 +709,7 @@ public class Monster : MonoBehaviour
 			// The cast binds before the multiply, so the fraction is dropped first and then
 			// doubled. Example: 12.6 damage removes 24, not 25.
 			currentHealth -= (int)damage * 2;
-			HealthBar.fillAmount = ((float)currentHealth / (float)startingHealth);
+			HealthBar.fillAmount = (float)currentHealth / startingHealth;
 
 			if (currentHealth <= 0)
 			{
@@ -757,7 +757,7 @@ public class Monster : MonoBehaviour
 
 		currentHealth -= (int)damage;
 
-        HealthBar.fillAmount = ((float)currentHealth / (float)startingHealth);
+        HealthBar.fillAmount = (float)currentHealth / startingHealth;
 
 		//타격 피격 이펙트 효과 발생 
 		if (hitFix)
@@ -781,7 +781,7 @@ public class Monster : MonoBehaviour
 
 		currentHealth -= (int)damage;
 
-        HealthBar.fillAmount = ((float)currentHealth / (float)startingHealth);
+        HealthBar.fillAmount = (float)currentHealth / startingHealth;
 
         //타격 피격 이펙트 효과 발생 
 		if (hitFix)
@@ -805,7 +805,7 @@ public class Monster : MonoBehaviour
 
 		currentHealth -= (int)damage;
 
-        HealthBar.fillAmount = ((float)currentHealth / (float)startingHealth);
+        HealthBar.fillAmount = (float)currentHealth / startingHealth;
 
         //타격 피격 이펙트 효과 발생 
 		if (hitFix)
