@@ -11,11 +11,11 @@ public class Billboard : MonoBehaviour {
 	
 	void Update () {
 		
-		Vector3 temp = Camera.main.transform.forward;
+		Vector3 forward = Camera.main.transform.forward;
 		// Zeroing y keeps the sprite upright when the camera tilts.
-		temp.y = 0;
+		forward.y = 0;
 	  
-		myTransform.rotation = Quaternion.LookRotation(temp);
+		myTransform.rotation = Quaternion.LookRotation(forward);
 		
 	}
 }

@@ -461,14 +461,14 @@ public class GameManager : MonoBehaviour
 		// The slider works in 0..1 and maps onto 0..20 sensitivity. A stored value of 10 therefore
 		// places the slider at 0.5.
 		maximumSensitivityValue = 20.0f;
-		float temp = PlayerPrefs.GetFloat("SENSITIVITY");
+		float sensitivity = PlayerPrefs.GetFloat("SENSITIVITY");
 		// A missing pref reads as 0, so the first run falls back to 10 and stores it.
-		if(temp <=0 )
+		if(sensitivity <=0 )
 		{
-			temp = 10.0f;
-			PlayerPrefs.SetFloat("SENSITIVITY",temp);
+			sensitivity = 10.0f;
+			PlayerPrefs.SetFloat("SENSITIVITY",sensitivity);
 			PlayerPrefs.Save();
-			sensitivityValue = temp;
+			sensitivityValue = sensitivity;
 		}
 		else
 		{
@@ -643,8 +643,7 @@ public class GameManager : MonoBehaviour
 		m20 = 0;
 
 		//AutoFire
-		int temp = PlayerPrefs.GetInt("autoFire");
-		if(temp == 0){
+		if(PlayerPrefs.GetInt("autoFire") == 0){
 			autoFire = false;
 		}
 		else{
@@ -1018,27 +1017,27 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void UpdateStatusLabel()
 	{
-		string temp  = string.Empty + goldCount.ToString();
-		coinLabel.text = temp.ToString();
+		string goldText = goldCount.ToString();
+		coinLabel.text = goldText;
 
-		if(temp.Length > 1 && temp.Length < 3 && flag1 == false){
+		if(goldText.Length > 1 && goldText.Length < 3 && flag1 == false){
 			coinSprite.transform.localPosition = new Vector3(coinSprite.transform.localPosition.x + -20.0f, coinSprite.transform.localPosition.y, coinSprite.transform.localPosition.z);
 			flag1 = true;
 			Debug.Log("!");
 		}
-		else if(temp.Length > 2 && temp.Length < 4 && flag2 == false){
+		else if(goldText.Length > 2 && goldText.Length < 4 && flag2 == false){
 			coinSprite.transform.localPosition = new Vector3(coinSprite.transform.localPosition.x + -25.0f, coinSprite.transform.localPosition.y, coinSprite.transform.localPosition.z);
 			flag2 = true;
 			Debug.Log("!!");
 		}
 
-		else if(temp.Length > 3 && temp.Length < 5 && flag3 == false){
+		else if(goldText.Length > 3 && goldText.Length < 5 && flag3 == false){
 			coinSprite.transform.localPosition = new Vector3(coinSprite.transform.localPosition.x + -25.0f, coinSprite.transform.localPosition.y, coinSprite.transform.localPosition.z);
 			flag3 = true;
 			Debug.Log("!!!");
 		}
 
-		else if(temp.Length > 4 && temp.Length < 6 && flag4 == false){
+		else if(goldText.Length > 4 && goldText.Length < 6 && flag4 == false){
 			coinSprite.transform.localPosition = new Vector3(coinSprite.transform.localPosition.x + -30.0f, coinSprite.transform.localPosition.y, coinSprite.transform.localPosition.z);
 			flag4 = true;
 			Debug.Log("!!!!");
@@ -1203,11 +1202,11 @@ public class GameManager : MonoBehaviour
 	public void OnValueChanged()
 	{
 		// The stored sensitivity is rounded to a whole number, matching the f0 label.
-		float temp = Mathf.Round (sensitivitySlider.value * maximumSensitivityValue  * 1.0f) / 1.0f;
-		sensitivityValue = temp;
+		float sensitivity = Mathf.Round (sensitivitySlider.value * maximumSensitivityValue);
+		sensitivityValue = sensitivity;
 		sensitivityLabel.text = (sensitivitySlider.value * maximumSensitivityValue).ToString("f0");
 
-		PlayerPrefs.SetFloat("SENSITIVITY",temp);
+		PlayerPrefs.SetFloat("SENSITIVITY",sensitivity);
 		PlayerPrefs.Save();
 	}
 

@@ -91,16 +91,16 @@ public class Lobby_Script : MonoBehaviour {
 		}
 		playerOb[skin].SetActive(true);
 		
-		GameObject gopos = GameObject.Find("Finger");
-		GameObject klok = Instantiate(selectedGun) as GameObject;
-		klok.transform.parent = gopos.transform;
-		klok.transform.localPosition = new Vector3(0, 0, 0);
-		klok.transform.rotation = Quaternion.identity;
+		GameObject finger = GameObject.Find("Finger");
+		GameObject gun = Instantiate(selectedGun) as GameObject;
+		gun.transform.parent = finger.transform;
+		gun.transform.localPosition = Vector3.zero;
+		gun.transform.rotation = Quaternion.identity;
 		
 		var list = new System.Collections.Generic.List<GameObject>();
 		// The gun's children are its variants: all are hidden, then the one at the first inventory
 		// slot's index is shown.
-		foreach (Transform child in klok.transform) 
+		foreach (Transform child in gun.transform) 
 		{
 			child.gameObject.SetActive(false);
 			list.Add(child.gameObject);
@@ -136,7 +136,7 @@ public class Lobby_Script : MonoBehaviour {
     {
 		// Rounds to a whole number; e.g. slider 0.53 * 20 = 10.6 saves 11. The label formats the
 		// same product with no decimals.
-		float getValue = Mathf.Round( sensitivitySlider.value * maximumSensitivityValue * 1.0f) / 1.0f;
+		float getValue = Mathf.Round( sensitivitySlider.value * maximumSensitivityValue);
 		sensitivityValue = getValue;
 		sensitivityLabel.text = (sensitivitySlider.value * maximumSensitivityValue).ToString ("f0");
 		PlayerPrefs.SetFloat("SENSITIVITY", getValue);
