@@ -293,23 +293,23 @@ public class DataBaseScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Same five-slot layout as DataGet_W3; hit chance here also rises with level.
+	/// Five slots like DataGet_W3, but [2] is the grenade count a stage starts with, which rises with level.
 	/// </summary>
 	public float[] DataGet_W4 (int charnum, int charlv)
 	{
 		float _damage = 0.0f;
 		float _coolTime = 0.0f;
-		float _hitChance = 0.0f;
+		float _grenadeCount = 0.0f;
 		float _bps = 0.0f;
 		float _maxCharLevel = 0.0f;
 		
 		switch (charnum) 
 		{
 			case 0:	//grenade1
-				// e.g. level 3: 230 damage and hit chance 8.
+				// e.g. level 3: 230 damage and 8 grenades.
 				_damage = 200 + charlv*10;
 				_coolTime = 1.0f;
-				_hitChance = 5+charlv;
+				_grenadeCount = 5+charlv;
 				_bps = (1 / _coolTime) * _damage;
 				_maxCharLevel = 1.0f;
 				break;
@@ -317,7 +317,7 @@ public class DataBaseScript : MonoBehaviour {
 			case 1:	//grenade2
 				_damage = 300 + charlv*15;
 				_coolTime = 1.0f;
-				_hitChance = 5+charlv;
+				_grenadeCount = 5+charlv;
 				_bps = (1 / _coolTime) * _damage;
 				_maxCharLevel = 2.0f;
 				break;
@@ -325,7 +325,7 @@ public class DataBaseScript : MonoBehaviour {
 			case 2: //grenade3
 				_damage = 340 + charlv*20;
 				_coolTime = 1.0f;
-				_hitChance = 10+charlv;
+				_grenadeCount = 10+charlv;
 				_bps = (1 / _coolTime) * _damage;
 				_maxCharLevel = 3.0f;
 				break;
@@ -333,7 +333,7 @@ public class DataBaseScript : MonoBehaviour {
 			case 3: //grenade4
 				_damage = 550 + charlv*25;
 				_coolTime = 1.0f;
-				_hitChance = 10+charlv;
+				_grenadeCount = 10+charlv;
 				_bps = (1 / _coolTime) * _damage;
 				_maxCharLevel = 5.0f;
 				break;
@@ -342,7 +342,7 @@ public class DataBaseScript : MonoBehaviour {
 		float[] getfloat = new float[5];
 		getfloat[0] = _damage;
 		getfloat[1] = _coolTime;
-		getfloat[2] = _hitChance;
+		getfloat[2] = _grenadeCount;
 		getfloat[3] = _bps;
 		getfloat[4] = _maxCharLevel;
 		return getfloat;

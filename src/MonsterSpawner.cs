@@ -9,7 +9,7 @@ public class MonsterSpawner : MonoBehaviour
  	public float TimeSpawn = 3f;
  	public int MaxObject = 10;
  	public string PlayerTag = "Player";
-	private float timetemp;
+	private float lastSpawnTime;
 	private int indexSpawn;
 	private List<GameObject> spawnList= new List<GameObject>();
 	public bool OnActive;
@@ -19,7 +19,7 @@ public class MonsterSpawner : MonoBehaviour
 
 	void Start()
 	{
-		timetemp = Time.time;
+		lastSpawnTime = Time.time;
 		// Defence mode overrides the inspector interval and cap per stage; stages outside 0-4 keep
 		// the inspector values.
 		if(GameManager.Instance.defenceMode){
@@ -76,14 +76,14 @@ public class MonsterSpawner : MonoBehaviour
 		// resets bossS.check, so one boss comes at each 20th spawn.
 		if(GameManager.Instance.defenceMode){
 			ObjectExistCheck();
-			if(ObjectsNumber<MaxObject&& Time.time> timetemp + TimeSpawn)
+			if(ObjectsNumber<MaxObject&& Time.time> lastSpawnTime + TimeSpawn)
 			{
-				timetemp = Time.time;
+				lastSpawnTime = Time.time;
 				// Offset is a whole-unit position within this object's scale, e.g. scale.x 5 gives
 				// an int range of -2 to 2 (exclusive upper), then dropped onto ground below.
-				Vector3 xy=DetectGround(transform.position + new Vector3 (Random.Range ((int)(-transform.localScale.x / 2),(int)(transform.localScale.x / 2)), 0, Random.Range ((int)(-transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
+				Vector3 spawnPosition=DetectGround(transform.position + new Vector3 (Random.Range ((int)(-transform.localScale.x / 2),(int)(transform.localScale.x / 2)), 0, Random.Range ((int)(-transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
 				int spawnIndex=Random.Range(0,monsterList.Count);
-				spawnList.Add((GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity));
+				spawnList.Add((GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity));
 				GameManager.Instance.defenceModeBossCount++;
 				GameManager.Instance.defenceModeBossOn = false;
 				bossS.check = false;
@@ -92,11 +92,11 @@ public class MonsterSpawner : MonoBehaviour
 		else{
 			// Counts live spawns first so destroyed monsters free up room under MaxObject.
 			ObjectExistCheck();
-			if(ObjectsNumber<MaxObject&& Time.time> timetemp + TimeSpawn)
+			if(ObjectsNumber<MaxObject&& Time.time> lastSpawnTime + TimeSpawn)
 			{
-				timetemp = Time.time;
-				GameObject xx = null;
-				Vector3 xy=DetectGround(transform.position + new Vector3 (Random.Range ((int)(-transform.localScale.x / 2),(int)(transform.localScale.x / 2)), 0, Random.Range ((int)(-transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
+				lastSpawnTime = Time.time;
+				GameObject monster = null;
+				Vector3 spawnPosition=DetectGround(transform.position + new Vector3 (Random.Range ((int)(-transform.localScale.x / 2),(int)(transform.localScale.x / 2)), 0, Random.Range ((int)(-transform.localScale.z / 2), (int)(transform.localScale.z / 2))));
 				// Each level picks from a three-wide window sliding up the list (level 9 uses 8 to
 				// 11), so monsterList needs at least 12 entries to reach level 9; a level outside
 				// 0-9 spawns nothing.
@@ -104,62 +104,62 @@ public class MonsterSpawner : MonoBehaviour
 					case 0:
 					
 						int spawnIndex=Random.Range(0,2);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 1:
 						spawnIndex=Random.Range(1,4);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 2:
 						spawnIndex=Random.Range(2,5);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 3:
 						spawnIndex=Random.Range(3,6);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 4:
 						spawnIndex=Random.Range(4,7);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 5:
 						spawnIndex=Random.Range(5,8);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 6:
 						spawnIndex=Random.Range(6,9);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 7:
 						spawnIndex=Random.Range(7,10);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 8:
 						spawnIndex=Random.Range(8,11);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 					case 9:
 						spawnIndex=Random.Range(8,12);
-						xx = (GameObject)Instantiate(monsterList[spawnIndex],xy,Quaternion.identity);
+						monster = (GameObject)Instantiate(monsterList[spawnIndex],spawnPosition,Quaternion.identity);
 						break;
 				}
 
 
-				if(xx){
-					spawnList.Add (xx);
+				if(monster){
+					spawnList.Add (monster);
 				}
 				// Rerolled over the whole list, so it may land on a null entry.
 				indexSpawn = Random.Range(0, monsterList.Count );
 			}
 			// Level is updated after spawning, so a new kill count affects the next spawn.
-			CheckSpwanLevel();
+			CheckSpawnLevel();
 		}
 	}
 
 	/// <summary>
 	/// Each ten kills raises the level by one, capped at 9; e.g. 35 kills gives level 3.
 	/// </summary>
-	void CheckSpwanLevel()
+	void CheckSpawnLevel()
 	{ 
 		int count = GameManager.Instance.killCount;
 		if(count<10){
@@ -201,9 +201,9 @@ public class MonsterSpawner : MonoBehaviour
 	void ObjectExistCheck()
 	{
 		ObjectsNumber=0;
-		foreach(GameObject td in spawnList)
+		foreach(GameObject spawned in spawnList)
 		{
-			if(td!=null)
+			if(spawned!=null)
 			{
 					ObjectsNumber++;
 			}

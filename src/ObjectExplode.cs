@@ -29,12 +29,12 @@ public class ObjectExplode : MonoBehaviour {
 		}
 		
 		// WeaponDataGet
-		GameObject go2 = GameObject.Find("WeaponData");
-		Data_Get_Ingame datescript2 = go2.GetComponent<Data_Get_Ingame>();
+		GameObject weapon = GameObject.Find("WeaponData");
+		Data_Get_Ingame weaponData = weapon.GetComponent<Data_Get_Ingame>();
 		
 		// Test mode skips the weapon table and uses a fixed 50 damage.
 		if (GameManager.Instance.testMode == false) {
-			explosionDamage = datescript2.Weapon4_GetData[0];
+			explosionDamage = weaponData.Weapon4_GetData[0];
 		}
 		else {
 			explosionDamage = 50.0f;
