@@ -71,11 +71,13 @@ public class MonsterSpawner : MonoBehaviour
 			return;
 		}
 
+		// Counts live spawns first so destroyed monsters free up room under MaxObject.
+		ObjectExistCheck();
+
 		// Defence mode keeps under its stage's MaxObject cap and picks from the whole list; each
 		// spawn adds to the boss counter, drops a boss request left from the count before it and
 		// resets bossS.check, so one boss comes at each 20th spawn.
 		if(GameManager.Instance.defenceMode){
-			ObjectExistCheck();
 			if(ObjectsNumber<MaxObject&& Time.time> lastSpawnTime + TimeSpawn)
 			{
 				lastSpawnTime = Time.time;
@@ -90,8 +92,6 @@ public class MonsterSpawner : MonoBehaviour
 			}
 		}
 		else{
-			// Counts live spawns first so destroyed monsters free up room under MaxObject.
-			ObjectExistCheck();
 			if(ObjectsNumber<MaxObject&& Time.time> lastSpawnTime + TimeSpawn)
 			{
 				lastSpawnTime = Time.time;
